@@ -1,0 +1,9 @@
+using UnityEngine;
+public class BannerManager : MonoBehaviour {
+
+    private void OnEnable()
+    {
+        // Logs on every enable at error level.
+        Debug.LogError("wiiiii3 walayn3el *******");
+    }
+}

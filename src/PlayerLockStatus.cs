@@ -1,0 +1,27 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class PlayerLockStatus : MonoBehaviour {
+
+	public Image[] img;
+
+	void OnEnable () {
+		UpdateStatus ();
+	}
+
+	public void UpdateStatus(){
+
+		// The last entry in playerInfoList is never checked, so its lock image is left as it is.
+		for(int i=0 ; i<GenericSingletonClass <UIManager>.Instance.playerInfoList.Count -1 ; i++)
+		{
+			if(img[i] != null && GenericSingletonClass <UIManager>.Instance.playerInfoList[i].locked)
+			{
+				img[i].enabled = true;
+			}
+			else if(img[i] != null)
+			{
+				img[i].enabled = false;
+			}
+		}
+	}
+}
