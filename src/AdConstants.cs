@@ -10,6 +10,8 @@ using UnityEngine.UI;
 public class AdConstants
 {
 	public enum States { OnGameOver, OnPlaying, OnBecomeActive, OnPause, OnMainMenu, OnMoreGames ,OnHalfSummaryMenu, Default, OnRewarded }
+	// Each value is the ShowAd code of its network; the last three have no case in ShowAd.
+	public enum AdType { AdmobAd = 1, FacebookAd = 2, ChartboostAd = 3, UnityAd = 7, FeatureAd = 11, VungleAd = 21, AdcolonyAd = 22, HeyzapAd = 23 }
 
 	public static int[] localAdShow = { 1, 1, 1 };
 	public static int crossbannertimefromxml = 10;

@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// A new start of the program inside the test process: every static field of the game and of the
+/// engine stand-in goes back to its first value, and PlayerPrefs lives in a file of its own.
+/// </summary>
+public static unsafe class Fresh
+{
+    public static string Start(string prefsFile = null)
+    {
+        foreach (var asm in new[] { typeof(AdConstants).Assembly, typeof(GameObject).Assembly })
+            foreach (var type in asm.GetTypes().Where(t => !t.ContainsGenericParameters))
+            {
+                foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                if (type.TypeInitializer != null) ((delegate*<void>)type.TypeInitializer.MethodHandle.GetFunctionPointer())();
+            }
+        PlayerPrefs.FilePath = prefsFile ?? Path.GetTempFileName();
+        Engine.Throw = true;
+        return PlayerPrefs.FilePath;
+    }
+}
