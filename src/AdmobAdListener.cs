@@ -27,9 +27,6 @@ public class AdmobAdListener : MonoBehaviour
 	}
 	void Start()
 	{
-		// The component removes itself after its first frame, so Awake is the only place it starts
-		// loads; the handlers it subscribed stay attached to the ad objects.
-		Destroy(this);
 	}
 	private AdRequest CreateAdRequest()
 	{

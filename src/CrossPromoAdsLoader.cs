@@ -67,6 +67,7 @@ public class CrossPromoAdsLoader : MonoBehaviour
     // Use this for initialization
     void Start()
     {
+        loadXML(string.Empty);
     }
 
     /// <summary>
@@ -76,6 +77,7 @@ public class CrossPromoAdsLoader : MonoBehaviour
     IEnumerator GetServerXml()
     {
         waitForInternet = true;
+        www = new WWW(xmlLink);
 
         StartCoroutine(checkInternetFile((isConnected) =>
         {

@@ -35,12 +35,14 @@ public class CrossPromoBanner : MonoBehaviour
             }
         }
         
-        // The delay comes from AdConstants, and Hide currently has an empty body.
+        // The delay comes from AdConstants; Hide turns every local banner off again.
         Invoke("Hide", AdConstants.crossbannertimefromxml);
     }
     void Hide()
     {
-       
+        leftLocalbannerOject.SetActive(false);
+        rightLocalbannerOject.SetActive(false);
+        midLocalbannerOject.SetActive(false);
     }
     /// <summary>
     /// Opens the entry currently selected by the shared fulladcounter, which other screens advance,

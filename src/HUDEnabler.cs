@@ -19,6 +19,10 @@ public class HUDEnabler : MonoBehaviour {
 
     }
 
+	void off() {
+		GenericSingletonClass<UIManager>.Instance.UserEnemyMessages.SetActive (false);
+	}
+
 	/// <summary>
 	/// Restores the normal banner layout when the HUD is hidden.
 	/// </summary>

@@ -11,8 +11,7 @@ public class PlayerLockStatus : MonoBehaviour {
 
 	public void UpdateStatus(){
 
-		// The last entry in playerInfoList is never checked, so its lock image is left as it is.
-		for(int i=0 ; i<GenericSingletonClass <UIManager>.Instance.playerInfoList.Count -1 ; i++)
+		for(int i=0 ; i<GenericSingletonClass <UIManager>.Instance.playerInfoList.Count ; i++)
 		{
 			if(img[i] != null && GenericSingletonClass <UIManager>.Instance.playerInfoList[i].locked)
 			{

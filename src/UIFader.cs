@@ -19,10 +19,12 @@ public class UIFader : MonoBehaviour {
 		{
 			if (fadeDir == FADE.FadeIn)
 			{
+				StartCoroutine(FadeCoroutine(0, 1, fadeDuration, StartDelay, false));
 			}
 
 			if (fadeDir == FADE.FadeOut)
 			{
+				StartCoroutine(FadeCoroutine(1, 0, fadeDuration, StartDelay, true));
 			}
 		}
 	}

@@ -275,7 +275,7 @@ public class UIManager : GenericSingletonClass<UIManager>
     }
     public void hideFader()
     {
-        UI_fader.Fade(UIFader.FADE.FadeIn, 1, .3f);
+        UI_fader.Fade(UIFader.FADE.FadeOut, 1, .3f);
     }
 
     /// <summary>

@@ -40,7 +40,15 @@ public class UnityAdListener : MonoBehaviour
 
     public void ShowRewardedVideoAd()
     {
-        Debug.LogWarning("Unable to show ad. The ad placement zone {0} is not ready.");
+        if (Advertisement.IsReady(AdConstants.unityRewardedVideoID))
+        {
+            Advertisement.Show(AdConstants.unityRewardedVideoID, new ShowOptions { resultCallback = HandleShowResult });
+            AdConstants.showAd = false;
+        }
+        else
+        {
+            Debug.LogWarning("Unable to show ad. The ad placement zone {0} is not ready.");
+        }
     }
 
     /// <summary>
