@@ -8,6 +8,9 @@ public class CrossPromoBanner : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
+        // Wraps the shared counter as the feature pop-ups do: the loader leaves it at the last
+        // index of the untrimmed list.
+        MainFeatureGameAdManager.fulladcounter %= CrossPromoAdsLoader.totalfeatureimages + 1;
         // With no promo entries loaded, no banner is filled and only the Hide timer runs.
         if (CrossPromoAdsLoader.promoObjects.Count>0)
         {

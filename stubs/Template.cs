@@ -93,11 +93,6 @@ public class EnemyAI : MonoBehaviour
     public RANGE range = RANGE.FARRANGE;
     public UNITSTATE enemyState = UNITSTATE.IDLE;
     public UnitAnimator animator;
-
-    void Awake()
-    {
-        if (animator == null) animator = GetComponentInChildren<UnitAnimator>();
-    }
 }
 
 public static class InputManager

@@ -78,7 +78,8 @@ namespace UnityEngine
             Print("Scene loaded: " + SceneName(index));
             var built = Collect(() => scenes[index].build()).Where(g => g.transform.parent == null).ToList();
             roots.AddRange(built);
-            foreach (var go in built) Enter(go, false);
+            foreach (var go in built) SetWorld(go);
+            foreach (var go in built) if (go.activeSelf) WakeTree(go);
         }
 
         static List<GameObject> fresh = new List<GameObject>();
@@ -110,7 +111,8 @@ namespace UnityEngine
             foreach (Transform c in go.transform) SetWorld(c.gameObject);
         }
 
-        internal static IEnumerable<GameObject> ActiveObjects()
+        /// <summary>The active objects of the scene, roots in order, each followed by its children.</summary>
+        public static IEnumerable<GameObject> ActiveObjects()
         {
             foreach (var r in roots.ToList())
                 foreach (var g in Tree(r))
@@ -200,7 +202,7 @@ namespace UnityEngine
             Time.unscaledTime += FrameStep;
             Time.deltaTime = FrameStep * Time.timeScale;
             Time.time += Time.deltaTime;
-            if (loads.Count > 0 || WWW.pending > 0) System.Threading.Thread.Sleep((int)(FrameStep * 1000));
+            if (WWW.pending > 0) System.Threading.Thread.Sleep((int)(FrameStep * 1000));
             var later = nextFrame.ToList();
             nextFrame.Clear();
             foreach (var a in later) a();
@@ -380,6 +382,7 @@ namespace UnityEngine
         static object Remap(object value, Dictionary<Object, Object> map)
         {
             if (value is Object o) return map.TryGetValue(o, out var m) ? m : o;
+            if (value is Events.UnityEvent e) return e.Copy(x => Remap(x, map));
             if (value is Array a)
             {
                 var copy = (Array)a.Clone();

@@ -107,6 +107,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public T GetComponentInChildren<T>() => GetComponentsInChildren<T>().FirstOrDefault();
 
         public T[] GetComponentsInChildren<T>()
@@ -123,8 +124,10 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value)
         {
-            foreach (var mb in components.OfType<MonoBehaviour>().ToList())
-                Engine.Call(mb, methodName, value == null ? new object[0] : new[] { value });
+            var args = value == null ? new object[0] : new[] { value };
+            var receivers = components.OfType<MonoBehaviour>().Where(mb => Engine.Method(mb.GetType(), methodName, args.Length) != null).ToList();
+            if (receivers.Count == 0) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            foreach (var mb in receivers) Engine.Call(mb, methodName, (object[])args.Clone());
         }
 
         public static GameObject Find(string name) => Engine.ActiveObjects().FirstOrDefault(g => g.name == name);

@@ -101,7 +101,9 @@ namespace UnityEngine
                 var file = Path.Combine(Engine.ResourcesPath, path + ".png");
                 if (!File.Exists(file)) return null;
                 var tex = Texture2D.FromPng(File.ReadAllBytes(file));
-                return (T)(Object)Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                var sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
+                sprite.name = Path.GetFileName(path);
+                return (T)(Object)sprite;
             }
             return Engine.Prefab(path) as T;
         }
@@ -153,7 +155,7 @@ namespace UnityEngine
         public string url { get; }
         public string error { get; private set; }
         public string text => bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes);
-        public Texture2D texture => Texture2D.FromPng(bytes);
+        public Texture2D texture { get { var t = Texture2D.FromPng(bytes); t.name = Path.GetFileName(url); return t; } }
         public bool isDone => task.IsCompleted;
         public override bool keepWaiting => !task.IsCompleted;
 

@@ -49,6 +49,15 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction call) => listeners.Add(call);
         public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
+
+        /// <summary>A copy whose listeners on copied objects call the copies, as Instantiate does.</summary>
+        internal UnityEvent Copy(System.Func<object, object> remap)
+        {
+            var copy = new UnityEvent();
+            foreach (var l in listeners)
+                copy.listeners.Add(l.Target is Object ? (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), remap(l.Target), l.Method) : l);
+            return copy;
+        }
     }
 }
 
