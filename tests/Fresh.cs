@@ -8,12 +8,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// A new start of the program inside the test process: every static field of the game and of the
-/// engine stand-in goes back to its first value, and PlayerPrefs lives in a file of its own.
+/// A new start inside the test process: every static field of the game and of the engine stand-in
+/// goes back to its first value, and PlayerPrefs lives in a new file.
 /// </summary>
 public static unsafe class Fresh
 {
-    public static string Start(string prefsFile = null)
+    public static void Start()
     {
         foreach (var asm in new[] { typeof(AdConstants).Assembly, typeof(GameObject).Assembly })
             foreach (var type in asm.GetTypes().Where(t => !t.ContainsGenericParameters))
@@ -22,8 +22,7 @@ public static unsafe class Fresh
                     if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
                 if (type.TypeInitializer != null) ((delegate*<void>)type.TypeInitializer.MethodHandle.GetFunctionPointer())();
             }
-        PlayerPrefs.FilePath = prefsFile ?? Path.GetTempFileName();
+        PlayerPrefs.FilePath = Path.GetTempFileName();
         Engine.Throw = true;
-        return PlayerPrefs.FilePath;
     }
 }
