@@ -16,7 +16,7 @@ public static unsafe class Fresh
     public static void Start()
     {
         foreach (var asm in new[] { typeof(AdConstants).Assembly, typeof(GameObject).Assembly })
-            foreach (var type in asm.GetTypes().Where(t => !t.ContainsGenericParameters))
+            foreach (var type in asm.GetTypes().SelectMany(t => new[] { t, t.BaseType }).Where(t => t != null && !t.ContainsGenericParameters).Distinct())
             {
                 foreach (var f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
