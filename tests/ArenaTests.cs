@@ -23,8 +23,10 @@ public class ArenaTests
         Assert.NotNull(Play.Find("Canvas/HUD"));
         Assert.Equal("FIGHT!", Play.Text("Canvas/UserEnemyMessages"));
         Assert.Null(GameObject.Find("TouchControls"));
+        var messages = Play.Get<Text>("Canvas/UserEnemyMessages");
         play.Do("wait 1");
         Assert.Null(GameObject.Find("UserEnemyMessages"));
+        Assert.Equal("FPS:30", Play.Text("HUD/FPS"));
 
         var waves = Play.Get<EnemyWaveSystem>("Waves").EnemyWaves;
         Assert.All(waves, w => Assert.Empty(w.EnemyList));
@@ -39,6 +41,8 @@ public class ArenaTests
         play.Do("wait 1");
         Assert.True(follow.enabled);
         Assert.Equal(300, follow.transform.position.x);
+        play.Do("wait 1");
+        Assert.Equal("", messages.text);
     }
 
     [Fact]

@@ -15,6 +15,7 @@ public class BootTests
     {
         using var play = new Play();
         play.Do("wait 1");
+        Assert.InRange(Play.Get<UnityEngine.UI.Image>("LoadingScreen/Bar").fillAmount, 0.25f, 0.35f);
         Assert.Equal(new[] { "https://play.google.com/store/apps/details?id=com.example.fightinggame", "https://play.google.com/store/apps/developer?id=Example+Studio", "https://play.google.com/store/apps/details?id=com.example.promotedgame" },
             new[] { AdConstants.packageName, AdConstants.developerAccountLink, AdConstants.promotedGameLink });
         Assert.Equal(new[] { "1+3", "4+6+1", "1+3", "1+2+3+7", "1+5", "1", "8+10+9+20" },

@@ -41,6 +41,7 @@ public class MenuTests
         play.Do("tap MainMenu/Fighters", "tap FighterButtons/Fighter3");
         Assert.Equal(("avatar-Viktor", "Russia", "3", "X 100"), (Play.Get<Image>("PlayerSelection/Avatar").sprite.name, Play.Text("PlayerSelection/Region"), Play.Text("PlayerSelection/Stars"), Play.Text("PlayerSelection/Price")));
         Assert.NotNull(Play.Find("PlayerSelection/Buy"));
+        Assert.Equal(-2, Play.Find("PlayerSelection/Viktor").transform.localPosition.y);
         play.Do("tap PlayerSelection/Buy", "tap Confirm/Unlock");
         Assert.Equal("OOPS! Not Enough Coins", Play.Text("Confirm/Message"));
         Assert.True(UI.playerInfoList[2].locked);
@@ -139,6 +140,8 @@ public class MenuTests
 
         Assert.Contains("Scene loaded: gym", play.Do("tap Versus/Play"));
         Assert.Equal(0, ScreenMessages.termCount);
+        Assert.Contains("Scene loaded: GamePlay", play.Do("load MainMenu", "tap Menus OnClick_GamePlay"));
+        Assert.Matches("Scene loaded: (gym|dustystreet|backStage|outside)", play.Do("load MainMenu", "tap Menus onTempPauseClick"));
     }
 
     [Fact]
