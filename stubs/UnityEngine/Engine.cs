@@ -52,14 +52,7 @@ namespace UnityEngine
         {
             GameObject go = null;
             Collect(() => go = build());
-            Mark(go);
             return go;
-        }
-
-        static void Mark(GameObject go)
-        {
-            go.isAsset = true;
-            foreach (Transform c in go.transform) Mark(c.gameObject);
         }
 
         internal static void Created(GameObject go)
@@ -96,17 +89,16 @@ namespace UnityEngine
         internal static void RequestScene(int index) => pendingScene = index;
 
         /// <summary>Puts a new object tree into the scene and wakes it.</summary>
-        internal static void Enter(GameObject go, bool addRoot = true)
+        internal static void Enter(GameObject go)
         {
             SetWorld(go);
-            if (addRoot && go.transform.parent == null && !roots.Contains(go)) roots.Add(go);
+            roots.Add(go);
             if (go.activeInHierarchy) WakeTree(go);
         }
 
         static void SetWorld(GameObject go)
         {
             go.inWorld = true;
-            go.isAsset = false;
             foreach (var mb in go.components.OfType<MonoBehaviour>()) behaviours.Add(mb);
             foreach (Transform c in go.transform) SetWorld(c.gameObject);
         }
@@ -219,7 +211,7 @@ namespace UnityEngine
         }
 
         /// <summary>End of the frame: queued destructions, then a requested scene load.</summary>
-        public static void EndFrame()
+        static void EndFrame()
         {
             while (destroyQueue.Count > 0)
             {
@@ -313,7 +305,7 @@ namespace UnityEngine
         }
 
         /// <summary>Calls a message method by name on the script's own type, private ones included.</summary>
-        public static object Call(MonoBehaviour mb, string name, object[] args = null)
+        internal static object Call(MonoBehaviour mb, string name, object[] args = null)
         {
             args = args ?? new object[0];
             var m = Method(mb.GetType(), name, args.Length);

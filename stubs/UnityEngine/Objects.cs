@@ -62,7 +62,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool inWorld, keptOnLoad, isAsset;
+        internal bool inWorld, keptOnLoad;
         bool active = true;
         public string tag = "Untagged";
         public Transform transform { get; private set; }
