@@ -151,7 +151,9 @@ public static partial class Scenes
         Obj("Capsule left");
         Obj("Capsule right");
         Obj("RingPoint", null, true, "POS").transform.position = new Vector3(40, 0, 0);
-        Add<BoxCollider>(Obj("RingWall", null, true, "EnterRingWall"));
+        var wall = Obj("RingWall", null, true, "EnterRingWall");
+        wall.transform.position = new Vector3(35, 0, 0);
+        Add<BoxCollider>(wall).size = new Vector3(1, 10, 10);
     }
 
     static void AdTest()

@@ -209,11 +209,29 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public void MovePosition(Vector3 position) => transform.position = position;
+        /// <summary>Moves the object; coming into a trigger's box sends OnTriggerEnter to its scripts.</summary>
+        public void MovePosition(Vector3 position)
+        {
+            var before = transform.position;
+            transform.position = position;
+            foreach (var box in Object.FindObjectsOfType<BoxCollider>())
+                if (box.isTrigger && box.Contains(position) && !box.Contains(before))
+                    foreach (var mb in gameObject.GetComponents<MonoBehaviour>()) Engine.Call(mb, "OnTriggerEnter", new object[] { box });
+        }
     }
 
     public class Collider : Component { public bool isTrigger; }
-    public class BoxCollider : Collider { }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 size = Vector3.one;
+
+        internal bool Contains(Vector3 p)
+        {
+            var d = p - transform.position;
+            return Math.Abs(d.x) <= size.x / 2 && Math.Abs(d.y) <= size.y / 2 && Math.Abs(d.z) <= size.z / 2;
+        }
+    }
 
     /// <summary>The Android bridge: only the package-manager calls, answered from InstalledPackages.</summary>
     public class AndroidJavaObject
