@@ -78,7 +78,7 @@ namespace GoogleMobileAds.Api
 
     public class AdFailedToLoadEventArgs : EventArgs { public string Message; }
 
-    public class Reward : EventArgs { public string Type = "coins"; public double Amount = 1; }
+    public class Reward : EventArgs { }
 
     /// <summary>Shared load behaviour of the AdMob stand-ins.</summary>
     public abstract class AdMobAd

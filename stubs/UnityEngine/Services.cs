@@ -138,10 +138,9 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f) =>
-            new Sprite { texture = texture, rect = rect, name = texture?.name };
+            new Sprite { texture = texture, name = texture?.name };
     }
 
     /// <summary>A real GET (http, https, file); waits while the download runs.</summary>
@@ -156,7 +155,6 @@ namespace UnityEngine
         public string error { get; private set; }
         public string text => bytes == null ? "" : System.Text.Encoding.UTF8.GetString(bytes);
         public Texture2D texture { get { var t = Texture2D.FromPng(bytes); t.name = Path.GetFileName(url); return t; } }
-        public bool isDone => task.IsCompleted;
         public override bool keepWaiting => !task.IsCompleted;
 
         public WWW(string url)
