@@ -79,8 +79,8 @@ public static partial class Scenes
         over.fillerGameProgress = Img("Progress", results);
         over.go = Obj("Panel", results);
         over.rateus = Obj("RateUs", results, false);
-        Btn("Rate", over.rateus, over.onClickRateUs, "RATE US");
-        Btn("Later", over.rateus, over.RateIgnore, "LATER");
+        foreach (var b in new[] { Btn("Rate", over.rateus, over.onClickRateUs, "RATE US"), Btn("Later", over.rateus, over.RateIgnore, "LATER") })
+            b.onClick.AddListener(() => { over.rateus.SetActive(false); over.main.SetActive(true); });
         over.main = Obj("Main", results);
         Btn("Replay", over.main, over.onclickReplay, "REPLAY");
         Btn("NextLevel", over.main, over.onclickNextLevel, "NEXT");
@@ -145,6 +145,11 @@ public static partial class Scenes
         var system = Add<EnemyWaveSystem>(waves);
         system.enabled = false;
         system.EnemyWaves = new[] { new EnemyWave(), new EnemyWave(), new EnemyWave() };
+        system.fightEndEvent += won =>
+        {
+            GenericVariables.levelDone = won;
+            GenericSingletonClass<GameLevelsManager>.Instance.onLevelEndGameStatus();
+        };
 
         Add<AudioSource>(Obj("Music"));
         Add<AudioPlayer>(Obj("AudioPlayer"));
@@ -160,7 +165,10 @@ public static partial class Scenes
     {
         var go = Obj("AdTest");
         Add<AdUIHandling>(go);
-        Add<TESTING>(go);
+        var testing = Add<TESTING>(go);
+        Btn("Pause", go, testing.onclickpause, "PAUSE");
+        Btn("FeatureAd", go, testing.onclickADMAIN, "FEATURE AD");
+        Btn("BackAd", go, testing.onclickBackAd, "BACK AD");
     }
 
     static void LoadingProgress()

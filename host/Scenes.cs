@@ -138,8 +138,8 @@ public static partial class Scenes
         var main = Obj("MainMenu", canvas, false);
         var players = PlayerSelection(canvas, ui);
         var modes = Modes(canvas, ui);
-        var levels = LevelSelection(canvas);
-        var versus = Versus(canvas);
+        var levels = LevelSelection(canvas, ui);
+        var versus = Versus(canvas, ui);
         ui.MainMenu = Screen("MainMenu", main);
         ui.PlayerSelectionMenu = Screen("PlayerSelection", players);
         ui.ModesSelectionMenu = Screen("Modes", modes);
@@ -220,7 +220,7 @@ public static partial class Scenes
         return screen;
     }
 
-    static GameObject LevelSelection(GameObject canvas)
+    static GameObject LevelSelection(GameObject canvas, UIManager ui)
     {
         var screen = Obj("LevelSelection", canvas, false);
         var m = Add<LevelSelectionMenuManager>(screen);
@@ -241,10 +241,11 @@ public static partial class Scenes
             Label("Label", button.gameObject);
             return button.gameObject;
         }).ToArray();
+        Btn("Back", screen, () => ui.ShowMenu("Modes"), "BACK");
         return screen;
     }
 
-    static GameObject Versus(GameObject canvas)
+    static GameObject Versus(GameObject canvas, UIManager ui)
     {
         var screen = Obj("Versus", canvas, false);
         var m = Add<VsMenuManager>(screen);
@@ -264,6 +265,7 @@ public static partial class Scenes
         m.playerhealth = Label("PlayerHealth", screen);
         m.enemyhealth = Label("EnemyHealth", screen);
         Btn("Play", screen, m.onClickMPlayGame, "FIGHT");
+        Btn("Back", screen, () => ui.ShowMenu("LevelSelection"), "BACK");
         return screen;
     }
 

@@ -10,7 +10,11 @@ public class CrossPromoBackFromAppication : GenericSingletonClass<CrossPromoBack
 
     void Update()
     {
-        
+        // The back key opens the quit dialog's promo games.
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            promoGames.SetActive(true);
+        }
     }
     /// <summary>
     /// Restores the time scale that was in effect before a feature pop-up paused the game, as

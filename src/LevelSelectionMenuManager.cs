@@ -75,9 +75,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
         {
             if (levelno <= GenericVariables.mediumCurrentLevel)
             {
-                // The modulo only changes levelno 15, which becomes 0 here; 1 to 14 pass through
-                // unchanged.
-                GenericVariables.userLevelChoice = levelno%15;
+                GenericVariables.userLevelChoice = levelno;
                 GenericVariables.userLevelChoiceCount = levelno+15;
 
                 GenericSingletonClass<UIManager>.Instance.VersusSelectionMenu.UI_Gameobject.SetActive(true);   //reached the last character selection menu
@@ -89,7 +87,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
         {
             if (levelno <= GenericVariables.hardModeCurrentLevel)
             {
-                GenericVariables.userLevelChoice = levelno % 15;
+                GenericVariables.userLevelChoice = levelno;
                 GenericVariables.userLevelChoiceCount = levelno+15+15;
 
                 GenericSingletonClass<UIManager>.Instance.VersusSelectionMenu.UI_Gameobject.SetActive(true);   //reached the last character selection menu
@@ -102,7 +100,6 @@ public class LevelSelectionMenuManager : MonoBehaviour {
         {
             if (levelno <= GenericVariables.hellModeCurrentLevel)
             {
-                // Unlike medium and hard, hell keeps levelno as is, so level 15 stays 15.
                 GenericVariables.userLevelChoice = levelno;
                 GenericVariables.userLevelChoiceCount = levelno+15+15+15;
                 GenericSingletonClass<UIManager>.Instance.VersusSelectionMenu.UI_Gameobject.SetActive(true);   //reached the last character selection menu

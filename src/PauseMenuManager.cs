@@ -5,8 +5,8 @@ public class PauseMenuManager : MonoBehaviour {
 	public GameObject UI;
 
 	void OnEnable (){
-		// Setting timeScale to 0 freezes the game while this menu is open; only onPlay sets it
-		// back to 1.
+		// Setting timeScale to 0 freezes the game while this menu is open; onPlay, replay and the
+		// main menu set it back to 1.
 		Time.timeScale = 0;
 		// The UI tag check means ads are only requested when the tagged UI object is in the scene.
 		UI = GameObject.FindGameObjectWithTag ("UI");
@@ -20,12 +20,14 @@ public class PauseMenuManager : MonoBehaviour {
 	}
 
 	public void onClickMainMenu(){
+		Time.timeScale = 1;
 		GenericSingletonClass <UIManager>.Instance.GameOverMenu .UI_Gameobject.SetActive(false);
 		GenericSingletonClass <UIManager>.Instance.MainMenu.UI_Gameobject.SetActive (true);
 		Application.LoadLevel("MainMenu");
 	}
 	
 	public void onclickReplay(){
+		Time.timeScale = 1;
 		GenericSingletonClass <UIManager>.Instance.GameOverMenu. UI_Gameobject.SetActive(false);
 		// Reloading the current scene restarts the level from scratch.
 		Application.LoadLevel(Application.loadedLevel);

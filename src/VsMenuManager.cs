@@ -30,11 +30,11 @@ public class VsMenuManager : MonoBehaviour {
         GenericVariables.currentSelectedEnemy = (GenericVariables.userLevelChoiceCount % 12);
 
         // If that opponent is the same fighter as the player, the last enemy in the array is used
-        // instead, so the player never faces itself.
+        // instead (the one before it when the player is the last), so the player never faces itself.
         if (players[GenericVariables.currentSelectedPlayerIndex].name == enemies[GenericVariables.currentSelectedEnemy].name)
         {
-            enemies[enemies.Length - 1].SetActive(true);
-            GenericVariables.currentSelectedEnemy = enemies.Length - 1;
+            GenericVariables.currentSelectedEnemy = enemies.Length - (players[GenericVariables.currentSelectedPlayerIndex].name == enemies[enemies.Length - 1].name ? 2 : 1);
+            enemies[GenericVariables.currentSelectedEnemy].SetActive(true);
         }
         else
         {

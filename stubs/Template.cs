@@ -110,22 +110,38 @@ public class EnemyWave
     public List<GameObject> EnemyList = new List<GameObject>();
 }
 
-/// <summary>Once enabled, activates each wave's enemies as the wave before is cleared.</summary>
+/// <summary>
+/// Once enabled, activates each wave's enemies as the wave before is cleared, and ends the fight
+/// once: won when the last wave is cleared, lost when the fighter (tag Player) leaves the fight.
+/// </summary>
 public class EnemyWaveSystem : MonoBehaviour
 {
     public delegate void OnInRing();
     public static event OnInRing inRingEvent;
+    public delegate void OnFightEnd(bool won);
+    public event OnFightEnd fightEndEvent;
     public EnemyWave[] EnemyWaves = new EnemyWave[0];
     public int currentWave = -1;
+    GameObject player;
+    bool ended;
 
     void Update()
     {
+        if (ended) return;
+        if (player == null) player = GameObject.FindGameObjectWithTag("Player");
+        if (player != null && !player.activeInHierarchy) { EndFight(false); return; }
         if (currentWave >= 0 && EnemyWaves[currentWave].EnemyList.Any(e => e != null && e.activeSelf)) return;
-        if (currentWave + 1 >= EnemyWaves.Length) return;
+        if (currentWave + 1 >= EnemyWaves.Length) { EndFight(true); return; }
         currentWave++;
         Debug.Log("Wave " + (currentWave + 1) + " starts");
         foreach (var e in EnemyWaves[currentWave].EnemyList) if (e != null) e.SetActive(true);
         if (currentWave == EnemyWaves.Length - 1) inRingEvent?.Invoke();
+    }
+
+    void EndFight(bool won)
+    {
+        ended = true;
+        fightEndEvent?.Invoke(won);
     }
 }
 

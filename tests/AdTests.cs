@@ -119,13 +119,13 @@ public class AdTests
         play.Do("gui feature ads");
         Assert.NotNull(GameObject.Find("FeatureGameBannerCanvas(Clone)"));
 
-        play.Do("tap AdTest onclickpause");
+        play.Do("tap AdTest/Pause");
         Assert.Equal(0, Time.timeScale);
-        play.Do("tap AdTest onclickpause");
+        play.Do("tap AdTest/Pause");
         Assert.Equal(1, Time.timeScale);
-        play.Do("tap AdTest onclickADMAIN");
+        play.Do("tap AdTest/FeatureAd");
         Assert.Equal(2, Object.FindObjectsOfType<MainFeatureGameAdManager>().Length);
-        play.Do("tap AdTest onclickBackAd");
+        play.Do("tap AdTest/BackAd");
         Assert.NotNull(Play.Find("BackDialog/PromoGames"));
     }
 }

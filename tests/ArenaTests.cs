@@ -7,6 +7,10 @@ public class ArenaTests
 {
     static GameOverManager Results => Object.FindObjectOfType<GameOverManager>();
 
+    /// <summary>Takes each wave's enemies out of the fight, as a player defeating them would.</summary>
+    static string ClearWaves(Play play) => string.Concat(Play.Get<EnemyWaveSystem>("Waves").EnemyWaves
+        .Select(wave => play.Do(wave.EnemyList.Select(e => "off " + e.name).Append("wait 0.1").ToArray())));
+
     [Fact]
     public void ArenaPlacesTheLevelThenBringsTheWavesAndTheCamera()
     {
@@ -101,8 +105,8 @@ public class ArenaTests
     public void LevelEndPaysSavesAndItsButtonsDoTheirPart()
     {
         using var play = Play.Menu();
-        play.Do("set GenericVariables.easyModeCurrentLevel 2", "set GenericVariables.userLevelChoice 2", "set GenericVariables.userLevelChoiceCount 6", "load gym", "wait 0.5");
-        var said = play.Do("set GenericVariables.levelDone true", "tap GameLevelsManager onLevelEndGameStatus");
+        play.Do("set GenericVariables.easyModeCurrentLevel 2", "set GenericVariables.userLevelChoice 2", "set GenericVariables.userLevelChoiceCount 6", "load gym", "wait 2.1");
+        var said = ClearWaves(play);
         Assert.Equal(("Level Suceeded", "X 20"), (Results.Title.text, Results.Score.text));
         Assert.Contains("Sound: BELL", said);
         Assert.Equal((70f, 3), (GenericVariables.totalCoins, GenericVariables.easyModeCurrentLevel));
@@ -111,21 +115,27 @@ public class ArenaTests
         Assert.Null(GameObject.Find("HUD"));
         Assert.Contains("AdMob rewarded video shown", play.Do("wait 2.1"));
         Assert.Equal(1, Results.go.transform.localScale.x);
+        play.Do("off Fighters/Bruno", "wait 0.1");
+        Assert.Equal((70f, "Level Suceeded"), (GenericVariables.totalCoins, Results.Title.text));
 
         Assert.Contains("Scene loaded: gym", play.Do("tap Main/Replay"));
-        said = play.Do("wait 0.5", "set GenericVariables.levelDone false", "tap GameLevelsManager onLevelEndGameStatus");
+        play.Do("wait 2.1", "off Fighters/Bruno", "wait 0.1");
         Assert.Equal(("Level Failed", "X 5"), (Results.Title.text, Results.Score.text));
         Assert.Equal((75f, 3), (GenericVariables.totalCoins, GenericVariables.easyModeCurrentLevel));
         Assert.Contains("decide ad case", play.Do("tap Main/Reward"));
         Assert.Contains("Scene loaded: MainMenu", play.Do("tap Main/NextLevel"));
 
+        play.Do("load gym", "wait 2.1", "load MainMenu", "wait 0.1");
+        Assert.Equal(75f, GenericVariables.totalCoins);
         play.Do("load gym", "wait 0.5", "tap GameLevelsManager onLevelEndGameStatus");
         Assert.Contains("Scene loaded: MainMenu", play.Do("tap Main/MainMenu"));
 
         play.Do("set GenericVariables.userLevelChoice 1", "load gym", "wait 0.5", "tap GameLevelsManager onLevelEndGameStatus");
         Assert.Null(GameObject.Find("Main"));
-        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.fightinggame", play.Do("tap RateUs/Rate"));
+        Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.fightinggame", play.Do("tap Results onClickRateUs"));
         Assert.Contains("Music: Music", play.Do("tap RateUs/Later", "wait 0.4"));
+        Assert.Null(GameObject.Find("RateUs"));
+        Assert.NotNull(Play.Find("Results/Main/NextLevel"));
     }
 
     [Fact]
@@ -170,7 +180,10 @@ public class ArenaTests
         play.Do("tap PauseMenu/MoreGames");
         Assert.Equal(AdConstants.States.OnGameOver, AdConstants.currentState);
         Assert.Contains("Scene loaded: gym", play.Do("tap PauseMenu/Replay"));
-        Assert.Contains("Scene loaded: MainMenu", play.Do("wait 0.1", "tap HUD/Pause", "tap PauseMenu/MainMenu"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.Contains("Wave 1 starts", play.Do("wait 2.1"));
+        Assert.Contains("Scene loaded: MainMenu", play.Do("tap HUD/Pause", "tap PauseMenu/MainMenu"));
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

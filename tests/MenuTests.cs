@@ -100,6 +100,8 @@ public class MenuTests
         Assert.Equal((2, 2), (GenericVariables.userLevelChoice, GenericVariables.userLevelChoiceCount));
         Assert.NotNull(Play.Find("Canvas/Versus"));
         Assert.Null(GameObject.Find("LevelSelection"));
+        play.Do("tap Versus/Back", "tap LevelSelection/Back");
+        Assert.NotNull(Play.Find("Canvas/Modes"));
     }
 
     [Fact]
@@ -109,7 +111,7 @@ public class MenuTests
         play.Do("set GenericVariables.mediumCurrentLevel 15", "set GenericVariables.currentSelectedMode 1", "tap UIManager ShowMenu LevelSelection");
         Assert.Equal(("16", 30), (Play.Text("Level1/Label"), Play.Get<LevelStatusOnMenus>("Level15").levelNo));
         play.Do("tap LevelSelection/Level15");
-        Assert.Equal((0, 30), (GenericVariables.userLevelChoice, GenericVariables.userLevelChoiceCount));
+        Assert.Equal((15, 30), (GenericVariables.userLevelChoice, GenericVariables.userLevelChoiceCount));
 
         play.Do("set GenericVariables.hardModeCurrentLevel 2", "set GenericVariables.currentSelectedMode 2", "tap UIManager ShowMenu LevelSelection");
         Assert.Equal(("31", 16), (Play.Text("Level1/Label"), Play.Get<LevelStatusOnMenus>("Level1").levelNo));
@@ -137,6 +139,11 @@ public class MenuTests
         play.Do("set GenericVariables.currentSelectedPlayerIndex 5", "tap UIManager ShowMenu Versus");
         Assert.Equal(11, GenericVariables.currentSelectedEnemy);
         Assert.Equal(new[] { "Amara" }, Play.Find("Versus/Enemies").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
+        play.Do("set GenericVariables.currentSelectedPlayerIndex 11", "set GenericVariables.userLevelChoiceCount 23", "tap UIManager ShowMenu Versus");
+        Assert.Equal(new[] { "Jax" }, Play.Find("Versus/Enemies").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
+        play.Do("tap Versus/Back");
+        Assert.NotNull(Play.Find("Canvas/LevelSelection"));
+        play.Do("set GenericVariables.currentSelectedPlayerIndex 5", "tap UIManager ShowMenu Versus");
 
         Assert.Contains("Scene loaded: gym", play.Do("tap Versus/Play"));
         Assert.Equal(0, ScreenMessages.termCount);

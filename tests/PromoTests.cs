@@ -53,6 +53,11 @@ public class PromoTests
         Assert.Contains("AdMob banner shown", play.Do("tap MoreGamesList/Close", "wait 0.1"));
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("AdMob banner hidden", play.Do("tap MainMenu/MoreGames"));
+        play.Do("tap MoreGamesList/Close", "wait 5.2");
+        Assert.Equal(4, CrossPromoAdsLoader.promoObjects.Count);
+        Assert.Contains("AdMob banner hidden", play.Do("tap MainMenu/MoreGames"));
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(Play.Find("MoreGamesList/List").transform.GetChild(3).gameObject.activeSelf);
         play.Do("tap MoreGamesList/Close");
 
         play.Do("set Application.internetReachability NotReachable", "tap UIManager ShowMenu PlayerSelection", "tap UIManager ShowMenu MainMenu");
@@ -120,7 +125,7 @@ public class PromoTests
     public void BackDialogButtonsReportAndRestoreTheTimeScale()
     {
         using var play = Play.Menu();
-        play.Do("tap MainMenu/Quit");
+        play.Do("key Escape");
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("Analytics event: MoreGameButtonMore morebutton=2", play.Do("tap PromoGames/More"));
         Assert.Contains("Analytics event: MoreGameButtonNO Nobutton=1", play.Do("tap PromoGames/No"));

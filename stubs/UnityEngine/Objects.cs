@@ -112,11 +112,9 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>()
         {
-            var found = new List<T>();
-            if (!activeInHierarchy && inWorld) return found.ToArray();
-            found.AddRange(components.OfType<T>());
+            var found = new List<T>(components.OfType<T>());
             foreach (Transform child in transform)
-                if (child.gameObject.activeSelf) found.AddRange(child.gameObject.GetComponentsInChildren<T>());
+                if (child.gameObject.activeInHierarchy) found.AddRange(child.gameObject.GetComponentsInChildren<T>());
             return found.ToArray();
         }
 
