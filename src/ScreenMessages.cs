@@ -1,4 +1,3 @@
-
 /// <summary>
 /// Counter of the on-screen fight messages; reset at the start and end of every fight.
 /// </summary>

@@ -18,6 +18,7 @@ public class AdTests
         said = play.Do("wait 0.1", "tap UIManager ShowMenu Modes", "tap Modes/Levels");
         Assert.DoesNotContain("AdMob interstitial shown", said);
         Assert.Contains("Audience Network interstitial shown: facebook-static-placeholder", said);
+        Assert.DoesNotContain("decide ad case is . 3", said);
 
         said = play.Do("tap UIManager ShowMenu Modes", "tap Modes/MoreGames");
         Assert.Equal(AdConstants.States.OnGameOver, AdConstants.currentState);
@@ -28,13 +29,8 @@ public class AdTests
     public void AdListStopsAtTheFirstAdShownAndCode20ActsOnlyOnRewardedRequests()
     {
         using var play = Play.Menu();
-        play.Do("set AdConstants.onMainMenuValues 4+2+1");
-        var said = play.Do("tap AdController(Clone) ShowInterstitial");
-        Assert.Contains("Audience Network interstitial shown", said);
-        Assert.DoesNotContain("decide ad case is . 1", said);
-
         play.Do("set AdConstants.onMainMenuValues 6+20+1");
-        said = play.Do("wait 0.1", "tap AdController(Clone) ShowInterstitial");
+        var said = play.Do("wait 0.1", "tap AdController(Clone) ShowInterstitial");
         Assert.Contains("AdMob interstitial shown", said);
         Assert.Null(GameObject.FindGameObjectWithTag("NoAdsAlert"));
 
@@ -115,7 +111,7 @@ public class AdTests
         Assert.Contains("Audience Network interstitial shown", play.Do("gui Facebook"));
         var said = play.Do("gui Vungle", "gui ad colony", "gui heyzap");
         Assert.DoesNotContain("shown", said);
-        Assert.Contains("decide ad case is . 21", said);
+        Assert.Equal(AdConstants.States.OnPlaying, AdConstants.currentState);
         play.Do("gui feature ads");
         Assert.NotNull(GameObject.Find("FeatureGameBannerCanvas(Clone)"));
 

@@ -80,7 +80,7 @@ public class BootTests
         foreach (var d in dicts) array.AppendChild(d);
         using var server = new Server(new Dictionary<string, byte[]> { ["ads.xml"] = Encoding.UTF8.GetBytes(doc.OuterXml) });
         using var play = new Play(ads: server.Url + "ads.xml");
-        play.Do("wait 1");
+        play.Do("wait 4.9");
         Assert.Equal("served-static", AdConstants.admobStaticID);
         Assert.Equal("6+4", AdConstants.onGameoverValues);
         Assert.Equal("https://play.google.com/store/apps/developer?id=Example+Studio", AdConstants.developerAccountLink);

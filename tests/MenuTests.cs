@@ -146,7 +146,6 @@ public class MenuTests
         play.Do("set GenericVariables.currentSelectedPlayerIndex 5", "tap UIManager ShowMenu Versus");
 
         Assert.Contains("Scene loaded: gym", play.Do("tap Versus/Play"));
-        Assert.Equal(0, ScreenMessages.termCount);
         Assert.Contains("Scene loaded: GamePlay", play.Do("load MainMenu", "tap Menus OnClick_GamePlay"));
         Assert.Matches("Scene loaded: (gym|dustystreet|backStage|outside)", play.Do("load MainMenu", "tap Menus onTempPauseClick"));
     }

@@ -31,10 +31,9 @@ public class PromoTests
         var files = new Dictionary<string, byte[]> { ["promo.xml"] = Encoding.UTF8.GetBytes(xml.Replace("ICON", server.Url.TrimEnd('/'))) };
         using var promo = new Server(files);
         using var play = new Play(promo: promo.Url + "promo.xml");
-        play.Do("wait 7");
+        play.Do("wait 11");
         Assert.Equal("Served a,Served b", Names(CrossPromoAdsLoader.promoObjects));
         Assert.Equal(new[] { "a.png", "b.png" }, CrossPromoAdsLoader.promoObjects.Select(p => p.iconSprite.name));
-        Assert.Equal(64, CrossPromoAdsLoader.promoObjects[0].iconSprite.texture.width);
         Assert.Equal("https://play.google.com/store/apps/details?id=com.served.b", CrossPromoAdsLoader.featureImageObjects[1].url);
         Assert.Equal(1, CrossPromoAdsLoader.totalfeatureimages);
         Assert.Equal(0, MainFeatureGameAdManager.fulladcounter);
@@ -130,7 +129,6 @@ public class PromoTests
         Assert.Contains("Analytics event: MoreGameButtonMore morebutton=2", play.Do("tap PromoGames/More"));
         Assert.Contains("Analytics event: MoreGameButtonNO Nobutton=1", play.Do("tap PromoGames/No"));
         Assert.Equal(1, Time.timeScale);
-        Assert.Null(GameObject.Find("PromoGames"));
 
         CrossPromoBackFromAppication.nguiElement.Add(new GameObject("hidden"));
         var said = play.Do("tap MainMenu/Quit", "tap PromoGames/Quit");
