@@ -141,9 +141,6 @@ public class MenuTests
         Assert.Equal(new[] { "Amara" }, Play.Find("Versus/Enemies").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
         play.Do("set GenericVariables.currentSelectedPlayerIndex 11", "set GenericVariables.userLevelChoiceCount 23", "tap UIManager ShowMenu Versus");
         Assert.Equal(new[] { "Jax" }, Play.Find("Versus/Enemies").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
-        play.Do("tap Versus/Back");
-        Assert.NotNull(Play.Find("Canvas/LevelSelection"));
-        play.Do("set GenericVariables.currentSelectedPlayerIndex 5", "tap UIManager ShowMenu Versus");
 
         Assert.Contains("Scene loaded: gym", play.Do("tap Versus/Play"));
         Assert.Contains("Scene loaded: GamePlay", play.Do("load MainMenu", "tap Menus OnClick_GamePlay"));

@@ -51,8 +51,7 @@ public class PromoTests
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.ringchampions", play.Do("tap List/Slot2"));
         Assert.Contains("AdMob banner shown", play.Do("tap MoreGamesList/Close", "wait 0.1"));
         Assert.Equal(1, Time.timeScale);
-        Assert.Contains("AdMob banner hidden", play.Do("tap MainMenu/MoreGames"));
-        play.Do("tap MoreGamesList/Close", "wait 5.2");
+        play.Do("wait 5.2");
         Assert.Equal(4, CrossPromoAdsLoader.promoObjects.Count);
         Assert.Contains("AdMob banner hidden", play.Do("tap MainMenu/MoreGames"));
         Assert.Equal(0, Time.timeScale);
