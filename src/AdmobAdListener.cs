@@ -80,10 +80,10 @@ public class AdmobAdListener : MonoBehaviour
 	void Banner_OnAdLoaded(object sender, EventArgs e)
 	{
 		
+				// Set even with no canvas listening, so canvases enabled later use the banner layout.
+				BannerCanvasScreenAdjustment.banneravailable=true;
 				if (OnLoadedBannerTrue != null) {
 					OnLoadedBannerTrue();
-					// banneravailable is set only when something subscribes to OnLoadedBannerTrue.
-					BannerCanvasScreenAdjustment.banneravailable=true;
 
 				}
 

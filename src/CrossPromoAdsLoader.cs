@@ -185,25 +185,25 @@ public class CrossPromoAdsLoader : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs once per component (localfirsttime). It keeps only the first three entries, so the
-    /// bundled file needs at least three games or RemoveRange throws. Icons come from
-    /// Resources/CrossPromo/&lt;id&gt;.
+    /// Keeps only the first three entries, so the bundled file needs at least three games or
+    /// RemoveRange throws. Icons come from Resources/CrossPromo/&lt;id&gt;. The rest runs once per
+    /// component (localfirsttime), so a reload after the server timeout starts no second fetch.
     /// </summary>
     void LoadAllFromResources(int count)
     {
+        for (int i = 0; i < count + 1; i++)
+        {
+            if (i < 3)
+            {
+                Sprite sprite = Resources.Load<Sprite>("CrossPromo/" + promoObjects[i].id);
+                promoObjects[i].iconSprite = sprite;
+            }
+        }
+
+        promoObjects.RemoveRange(3, promoObjects.Count - 3);
+
         if (localfirsttime == false)
         {
-            for (int i = 0; i < count + 1; i++)
-            {
-                if (i < 3)
-                {
-                    Sprite sprite = Resources.Load<Sprite>("CrossPromo/" + promoObjects[i].id);
-                    promoObjects[i].iconSprite = sprite;
-                }
-            }
-
-            promoObjects.RemoveRange(3, promoObjects.Count - 3);
-
             localfirsttime = true;
 
             featureImageObjects = new List<CrossPromoObject>(promoObjects);

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 public class CrossPromoManager : MonoBehaviour {
 
     public GameObject[] allchildren; 
+    private bool alreadytimescale;
 	/// <summary>
 	/// Rebuilds the list from the current children, shows one slot per loaded promo, hides the
 	/// banner and pauses the game.
@@ -22,8 +23,8 @@ public class CrossPromoManager : MonoBehaviour {
         putData();
         GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().HideBannerAd();
        
-        // OnDisable restores the time scale from FeatureImage.alreadytimescale, which this method
-        // does not set.
+        // The prior pause state is kept so OnDisable restores it rather than always resuming.
+        alreadytimescale = Time.timeScale == 0;
         Time.timeScale = 0;
         
     }
@@ -31,7 +32,7 @@ public class CrossPromoManager : MonoBehaviour {
     {
         GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowBannerAd();
 
-        if (FeatureImage.alreadytimescale)
+        if (alreadytimescale)
         {
             Time.timeScale = 0;
         }

@@ -135,10 +135,11 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
             }
 
 
-            // Caps easy progress at 15 and moves the player on to mode 1.
-            if (GenericVariables.easyModeCurrentLevel > 15)
+            // Winning level 15 leaves easy progress at 16, past the last level, so later fights of
+            // level 15 are replays; only that win moves the player on to mode 1.
+            if (GenericVariables.easyModeCurrentLevel > 15 && losings == winre)
             {
-                GenericVariables.easyModeCurrentLevel = 15;
+                GenericVariables.easyModeCurrentLevel = 16;
                 GenericVariables.currentSelectedMode = 1;
             }
         }
@@ -164,10 +165,10 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
             }
 
 
-            // Caps medium progress at 15 and moves the player on to mode 2.
-            if (GenericVariables.mediumCurrentLevel > 15)
+            // Medium likewise stops at 16, and only the win of level 15 moves the player on to mode 2.
+            if (GenericVariables.mediumCurrentLevel > 15 && losings == winre)
             {
-                GenericVariables.mediumCurrentLevel = 15;
+                GenericVariables.mediumCurrentLevel = 16;
                 GenericVariables.currentSelectedMode = 2;
             }
         }
@@ -190,11 +191,11 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
             }
 
 
-            // Hard progress also caps at 15; mode stays 2 here.
+            // Hard progress also stops at 16; mode stays 2 here.
             if (GenericVariables.hardModeCurrentLevel > 15)
             {
 
-                GenericVariables.hardModeCurrentLevel = 15;
+                GenericVariables.hardModeCurrentLevel = 16;
                 GenericVariables.currentSelectedMode = 2;
             }
         }

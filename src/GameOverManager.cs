@@ -111,7 +111,7 @@ public class GameOverManager : MonoBehaviour {
     {
         Time.timeScale = 1f;
         if (UI!=null) {
-			MainMenuManager.Instance.ShowInterstitial ();
+			MainMenuManager.Instance.ShowRewardAd ();
 	}
 	}
 	public void onClickRateUs(){

@@ -39,7 +39,7 @@ public class GenericVariables {
     public static int hellModeCurrentLevel = 1;
 	public static int currentSelectedLevelNo = 0;
 	/// <summary>
-	/// Each mode holds 15 levels; end-of-fight progress also caps at 15.
+	/// Each mode holds 15 levels; end-of-fight progress stops at 16 once level 15 is won.
 	/// </summary>
 	public const int levelsCount = 15;
 	public const int playersCount = 12;

@@ -202,10 +202,9 @@ public class LevelSelectionMenuManager : MonoBehaviour {
         {
             for (int i = 0; i < 15; i++)
             {
-                // Hard shows labels 31 to 45, but stores levelNo as 16 to 30, the same range
-                // medium stores.
+                // Hard shows labels 31 to 45 and stores them as levelNo.
                 level[i].GetComponentInChildren<Text>().text = (30+(i + 1)) + "";
-                level[i].GetComponent<LevelStatusOnMenus>().levelNo = (15 + (i + 1));
+                level[i].GetComponent<LevelStatusOnMenus>().levelNo = (30 + (i + 1));
 
                 if (i < GenericVariables.hardModeCurrentLevel)
                 {

@@ -36,10 +36,14 @@ public class PlayerDeadlyCombats : MonoBehaviour
         GenericSingletonClass<UIManager>.Instance.DeadCombat1Btn.SetActive(true);
         UIButton.OnClicked += checkForNearestEnemy;
         EnemyWaveSystem.inRingEvent += EnableRingMode;
-        // The capsules are looked up by name, so the scene must contain objects with exactly these
-        // names. They are hidden until a combo starts.
-        CapsuleLeft = GameObject.Find("Capsule left");
-        CapsuleRight = GameObject.Find("Capsule right");
+        // The capsules are looked up by name on the first enable, while they are still active, so
+        // the scene must contain objects with exactly these names. They are hidden until a combo
+        // starts.
+        if (CapsuleLeft == null)
+        {
+            CapsuleLeft = GameObject.Find("Capsule left");
+            CapsuleRight = GameObject.Find("Capsule right");
+        }
         CapsuleLeft.SetActive(false);
         CapsuleRight.SetActive(false);
     }

@@ -51,8 +51,8 @@ public class VsMenuManager : MonoBehaviour {
 
         playerDataShowCase();
 
-        playername.text = GenericSingletonClass<UIManager>.Instance.playerInfoList[GenericVariables.currentSelectedPlayerIndex].region + "";
-        enemyname.text = GenericSingletonClass<UIManager>.Instance.playerInfoList[GenericVariables.currentSelectedEnemy].region + "";
+        playername.text = GenericSingletonClass<UIManager>.Instance.playerInfoList[GenericVariables.currentSelectedPlayerIndex].name + "";
+        enemyname.text = GenericSingletonClass<UIManager>.Instance.playerInfoList[GenericVariables.currentSelectedEnemy].name + "";
 
         MainMenuManager.Instance.ShowRewardAd();
 	}

@@ -69,6 +69,7 @@ public class ArenaTests
         using var play = Play.Menu();
         play.Do("load gym", "wait 0.2");
         var fighter = Play.Find("Fighters/Bruno");
+        Engine.Step(() => { fighter.SetActive(false); fighter.SetActive(true); });
         var enemy = Play.Get<EnemyAI>("Opponents/Bruno");
         var button = Play.Get<Button>("Canvas/DeadCombat1Btn");
         var fill = Play.Find("ComboAttackBar/Fill").GetComponent<Image>();
@@ -119,7 +120,7 @@ public class ArenaTests
         play.Do("wait 2.1", "off Fighters/Bruno", "wait 0.1");
         Assert.Equal(("Level Failed", "X 5"), (Results.Title.text, Results.Score.text));
         Assert.Equal((75f, 3), (GenericVariables.totalCoins, GenericVariables.easyModeCurrentLevel));
-        Assert.Contains("decide ad case", play.Do("tap Main/Reward"));
+        Assert.Contains("AdMob rewarded video shown", play.Do("tap Main/Reward"));
         Assert.Contains("Scene loaded: MainMenu", play.Do("tap Main/NextLevel"));
 
         play.Do("load gym", "wait 2.1", "load MainMenu", "wait 0.1");
@@ -136,7 +137,7 @@ public class ArenaTests
     }
 
     [Fact]
-    public void OnlyAWinOfTheFrontierLevelAdvancesAndEachModeCapsAtFifteen()
+    public void OnlyAWinOfTheFrontierLevelAdvancesAndLevelFifteenIsWonOnce()
     {
         using var play = Play.Menu();
         play.Do("load gym", "wait 0.1", "set GenericVariables.levelDone true");
@@ -147,17 +148,19 @@ public class ArenaTests
         Assert.Equal(("X 5", 3, 0), (Results.Score.text, GenericVariables.easyModeCurrentLevel, GenericVariables.currentSelectedMode));
         play.Do("set GenericVariables.easyModeCurrentLevel 15");
         End(0, 15);
-        Assert.Equal(("X 20", 15, 1), (Results.Score.text, GenericVariables.easyModeCurrentLevel, GenericVariables.currentSelectedMode));
+        Assert.Equal(("X 20", 16, 1), (Results.Score.text, GenericVariables.easyModeCurrentLevel, GenericVariables.currentSelectedMode));
+        End(0, 15);
+        Assert.Equal(("X 5", 16, 0), (Results.Score.text, GenericVariables.easyModeCurrentLevel, GenericVariables.currentSelectedMode));
         play.Do("set GenericVariables.mediumCurrentLevel 15");
         End(1, 15);
-        Assert.Equal(("X 20", 15, 2), (Results.Score.text, GenericVariables.mediumCurrentLevel, GenericVariables.currentSelectedMode));
+        Assert.Equal(("X 20", 16, 2), (Results.Score.text, GenericVariables.mediumCurrentLevel, GenericVariables.currentSelectedMode));
         play.Do("set GenericVariables.hardModeCurrentLevel 15");
         End(2, 15);
-        Assert.Equal(("X 20", 15, 2), (Results.Score.text, GenericVariables.hardModeCurrentLevel, GenericVariables.currentSelectedMode));
+        Assert.Equal(("X 20", 16, 2), (Results.Score.text, GenericVariables.hardModeCurrentLevel, GenericVariables.currentSelectedMode));
         play.Do("set GenericVariables.hardModeCurrentLevel 4", "set GenericVariables.levelDone false");
         End(2, 4);
         Assert.Equal(("X 5", 4), (Results.Score.text, GenericVariables.hardModeCurrentLevel));
-        Assert.Equal(50 + 5 + 20 + 20 + 20 + 5, GenericVariables.totalCoins);
+        Assert.Equal(50 + 5 + 20 + 5 + 20 + 20 + 5, GenericVariables.totalCoins);
     }
 
     [Fact]

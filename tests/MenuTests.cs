@@ -72,7 +72,7 @@ public class MenuTests
         Assert.NotNull(Play.Find("Modes/MediumGlow"));
         Assert.Null(GameObject.Find("EasyGlow"));
 
-        play.Do("set GenericVariables.mediumCurrentLevel 15", "tap UIManager ShowMenu MainMenu", "tap MainMenu/Play", "wait 0.7");
+        play.Do("set GenericVariables.mediumCurrentLevel 16", "tap UIManager ShowMenu MainMenu", "tap MainMenu/Play", "wait 0.7");
         Assert.False(GenericVariables.hardModeLocked);
         Assert.Null(Play.Find("Hard/Locker"));
         Assert.NotNull(Play.Find("Hell/Locker"));
@@ -114,7 +114,7 @@ public class MenuTests
         Assert.Equal((15, 30), (GenericVariables.userLevelChoice, GenericVariables.userLevelChoiceCount));
 
         play.Do("set GenericVariables.hardModeCurrentLevel 2", "set GenericVariables.currentSelectedMode 2", "tap UIManager ShowMenu LevelSelection");
-        Assert.Equal(("31", 16), (Play.Text("Level1/Label"), Play.Get<LevelStatusOnMenus>("Level1").levelNo));
+        Assert.Equal(("31", 31), (Play.Text("Level1/Label"), Play.Get<LevelStatusOnMenus>("Level1").levelNo));
         Assert.NotNull(Play.Find("Level3/Lock"));
         play.Do("tap LevelSelection/Level2");
         Assert.Equal((2, 32), (GenericVariables.userLevelChoice, GenericVariables.userLevelChoiceCount));
@@ -133,7 +133,7 @@ public class MenuTests
         Assert.Equal(5, GenericVariables.currentSelectedEnemy);
         Assert.Equal(new[] { "Bruno" }, Play.Find("Versus/Players").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
         Assert.Equal(new[] { "Mei" }, Play.Find("Versus/Enemies").GetComponentsInChildren<Transform>().Skip(1).Select(t => t.name));
-        Assert.Equal(("Brazil", "China", "6", "6", "1", "1"), (Play.Text("PlayerName"), Play.Text("EnemyName"), Play.Text("PlayerHealth"), Play.Text("EnemyHealth"), Play.Text("PlayerPower"), Play.Text("EnemyPower")));
+        Assert.Equal(("Bruno", "Mei", "6", "6", "1", "1"), (Play.Text("PlayerName"), Play.Text("EnemyName"), Play.Text("PlayerHealth"), Play.Text("EnemyHealth"), Play.Text("PlayerPower"), Play.Text("EnemyPower")));
         Assert.Equal("avatar-Mei", Play.Get<Image>("HudEnemyAvatar").sprite.name);
 
         play.Do("set GenericVariables.currentSelectedPlayerIndex 5", "tap UIManager ShowMenu Versus");

@@ -52,11 +52,12 @@ public class PromoTests
         Assert.Contains("AdMob banner shown", play.Do("tap MoreGamesList/Close", "wait 0.1"));
         Assert.Equal(1, Time.timeScale);
         play.Do("wait 5.2");
-        Assert.Equal(4, CrossPromoAdsLoader.promoObjects.Count);
+        Assert.Equal(new[] { "streetbrawler", "ringchampions", "kungfurun" }, CrossPromoAdsLoader.promoObjects.Select(p => p.iconSprite.name));
         Assert.Contains("AdMob banner hidden", play.Do("tap MainMenu/MoreGames"));
         Assert.Equal(0, Time.timeScale);
         Assert.False(Play.Find("MoreGamesList/List").transform.GetChild(3).gameObject.activeSelf);
-        play.Do("tap MoreGamesList/Close");
+        play.Do("key Escape", "tap PromoGames/No", "tap MoreGamesList/Close");
+        Assert.Equal(1, Time.timeScale);
 
         play.Do("set Application.internetReachability NotReachable", "tap UIManager ShowMenu PlayerSelection", "tap UIManager ShowMenu MainMenu");
         Assert.Null(GameObject.Find("MoreGames"));
