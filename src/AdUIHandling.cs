@@ -37,22 +37,22 @@ public class AdUIHandling : MonoBehaviour
         float offsetX2 = 0.55f * Screen.width;
        
         // Buttons
-        Rect costumAd = new Rect(offsetX, 0.05f * Screen.height, buttonWidth, buttonHeight);
-        if (GUI.Button(costumAd, "Admob"))
+        Rect admobAd = new Rect(offsetX, 0.05f * Screen.height, buttonWidth, buttonHeight);
+        if (GUI.Button(admobAd, "Admob"))
         {
             // The state must be set before ShowAd. An object tagged "UI" with an AdController is
             // required on every click, or the lookup chain throws.
             AdConstants.currentState = AdConstants.States.OnMainMenu;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowAd((int)AdConstants.AdType.AdmobAd);
         }
-        Rect heyzapAd = new Rect(offsetX, 0.225f * Screen.height, buttonWidth, buttonHeight);
-        if (GUI.Button(heyzapAd, "Facebook"))
+        Rect facebookAd = new Rect(offsetX, 0.225f * Screen.height, buttonWidth, buttonHeight);
+        if (GUI.Button(facebookAd, "Facebook"))
         {
             AdConstants.currentState = AdConstants.States.OnGameOver;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowAd((int)AdConstants.AdType.FacebookAd);
         }
-        Rect chartbostAd = new Rect(offsetX, 0.4f * Screen.height, buttonWidth, buttonHeight);
-        if (GUI.Button(chartbostAd, "Chartboost"))
+        Rect chartboostAd = new Rect(offsetX, 0.4f * Screen.height, buttonWidth, buttonHeight);
+        if (GUI.Button(chartboostAd, "Chartboost"))
         {
             AdConstants.currentState = AdConstants.States.OnHalfSummaryMenu;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowAd((int)AdConstants.AdType.ChartboostAd);
@@ -78,21 +78,21 @@ public class AdUIHandling : MonoBehaviour
             AdConstants.currentState = AdConstants.States.OnPause;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowAd((int)AdConstants.AdType.AdcolonyAd);
         }
-        Rect fyberAd = new Rect(offsetX2, 0.225f * Screen.height, buttonWidth, buttonHeight);
-        if (GUI.Button(fyberAd, "heyzap "))
+        Rect heyzapAd = new Rect(offsetX2, 0.225f * Screen.height, buttonWidth, buttonHeight);
+        if (GUI.Button(heyzapAd, "heyzap "))
         {
             AdConstants.currentState = AdConstants.States.OnPlaying;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowAd((int)AdConstants.AdType.HeyzapAd);
         }
-        Rect swrveAd = new Rect(offsetX2, 0.4f * Screen.height, buttonWidth, buttonHeight);
-        if (GUI.Button(swrveAd, "feature ads"))
+        Rect featureAd = new Rect(offsetX2, 0.4f * Screen.height, buttonWidth, buttonHeight);
+        if (GUI.Button(featureAd, "feature ads"))
         {
             AdConstants.currentState = AdConstants.States.OnBecomeActive;
             GameObject.FindGameObjectWithTag("UI").GetComponent<AdController>().ShowAd((int)AdConstants.AdType.FeatureAd);
         }
-        Rect isFail = new Rect(offsetX2, 0.575f * Screen.height, buttonWidth, buttonHeight);
+        Rect isRewarded = new Rect(offsetX2, 0.575f * Screen.height, buttonWidth, buttonHeight);
         // The label shows the current isRewardedAd value. Clicking does nothing.
-        if (GUI.Button(isFail, "isrewarded" + AdConstants.isRewardedAd))
+        if (GUI.Button(isRewarded, "isrewarded" + AdConstants.isRewardedAd))
         {
         }
         Rect policy = new Rect(offsetX2, 0.925f * Screen.height, buttonWidth, 0.05f * Screen.height);

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
     public class BannerCanvasScreenAdjustment : MonoBehaviour
     {
-        CanvasScaler[] ob;
+        CanvasScaler[] scalers;
         public static bool banneravailable = false;
      public static int bannerHeight = 0;
     public static string statusString;
@@ -16,7 +16,7 @@ using UnityEngine.UI;
         {
         // Only scalers in active objects at enable time are collected; canvases created later are
         // not adjusted.
-        ob = GameObject.FindObjectsOfType<CanvasScaler>();
+        scalers = GameObject.FindObjectsOfType<CanvasScaler>();
             if (banneravailable)
             {
                 AdjustCanvas();
@@ -36,11 +36,11 @@ using UnityEngine.UI;
         public void AdjustCanvas()
         {
 
-            foreach (CanvasScaler mn in ob)
+            foreach (CanvasScaler scaler in scalers)
             {
                 // A reference height of 840 rather than 768 shrinks the UI so there is room for a
                 // banner.
-                mn.referenceResolution = new Vector2(1024f,840f);
+                scaler.referenceResolution = new Vector2(1024f,840f);
             }
             
 
@@ -48,9 +48,9 @@ using UnityEngine.UI;
     public void AdjustCanvasfull()
     {
 
-        foreach (CanvasScaler mn in ob)
+        foreach (CanvasScaler scaler in scalers)
         {
-            mn.referenceResolution = new Vector2(1024f, 768f);
+            scaler.referenceResolution = new Vector2(1024f, 768f);
         }
 
 

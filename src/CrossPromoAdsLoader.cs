@@ -134,44 +134,44 @@ public class CrossPromoAdsLoader : MonoBehaviour
 
         // Each Game element's children are read by position: 0 id, 1 name, 2 icon URL, 3 package
         // id for the Play Store link. Fewer than four children throws.
-        XmlNodeList bookList = xmlDoc.GetElementsByTagName("Game");
+        XmlNodeList gameList = xmlDoc.GetElementsByTagName("Game");
 
-        if (bookList.Count > 0)
+        if (gameList.Count > 0)
         {
             // realxmlcount holds the last index, not the count: 6 games give 5.
-            realxmlcount = bookList.Count - 1;
+            realxmlcount = gameList.Count - 1;
 
             MainFeatureGameAdManager.fulladcounter = realxmlcount;
         }
 
-        if (bookList.Count > 0)
+        if (gameList.Count > 0)
         {
             promoObjects.Clear();
         }
 
-        for (int i = 0; i < bookList.Count; i++)
+        for (int i = 0; i < gameList.Count; i++)
         {
-            XmlNodeList game = bookList[i].ChildNodes;
-            CrossPromoObject object1 = new CrossPromoObject();
-            object1.id = game[0].InnerText;
-            object1.name = game[1].InnerText;
-            object1.iconurl = game[2].InnerText;
-            object1.url = "https://play.google.com/store/apps/details?id=" + game[3].InnerText;
+            XmlNodeList game = gameList[i].ChildNodes;
+            CrossPromoObject promoObject = new CrossPromoObject();
+            promoObject.id = game[0].InnerText;
+            promoObject.name = game[1].InnerText;
+            promoObject.iconurl = game[2].InnerText;
+            promoObject.url = "https://play.google.com/store/apps/details?id=" + game[3].InnerText;
 
-            if (bookList.Count > 0)
+            if (gameList.Count > 0)
             {
-                if (bookList.Count <= promoObjects.Count)
+                if (gameList.Count <= promoObjects.Count)
                 {
-                    promoObjects[i] = object1;
+                    promoObjects[i] = promoObject;
                 }
                 else
                 {
-                    promoObjects.Add(object1);
+                    promoObjects.Add(promoObject);
                 }
             }
         }
 
-        if (bookList.Count > 0)
+        if (gameList.Count > 0)
         {
             if (usexmlfromserver)
             {

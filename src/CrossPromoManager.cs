@@ -80,9 +80,9 @@ public class CrossPromoManager : MonoBehaviour {
 
                 // Copied to a local so each button's lambda keeps its own url instead of the loop
                 // index.
-                string liststr = CrossPromoAdsLoader.promoObjects[i].url;
+                string url = CrossPromoAdsLoader.promoObjects[i].url;
                 allchildren[i].GetComponentInChildren<Button>().onClick.RemoveAllListeners();
-                allchildren[i].GetComponentInChildren<Button>().onClick.AddListener(() => HandleClick(liststr));
+                allchildren[i].GetComponentInChildren<Button>().onClick.AddListener(() => HandleClick(url));
             }
         }
     }

@@ -19,15 +19,15 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
     /// <summary>
     /// Coins for a first-time win of the current level; replays and losses earn the smaller amount.
     /// </summary>
-    private int winre = 20;
-    private int loss = 5;
+    private int winCoins = 20;
+    private int lossCoins = 5;
 
     public void GenerateGameLevel()
     {
-        GenerateEnvironmentfoRWrestlingBattle();
+        GenerateEnvironmentForWrestlingBattle();
     }
 
-    void GenerateEnvironmentfoRWrestlingBattle()
+    void GenerateEnvironmentForWrestlingBattle()
     {
         // Every battle currently loads the gym scene regardless of the chosen level.
         Application.LoadLevel(GenericSingletonClass<UIManager>.Instance.gym);
@@ -111,7 +111,7 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
         // Resets the on-screen message counter so the next fight starts its messages fresh.
         ScreenMessages.termCount = 0;
 
-        int losings = loss;
+        int coinsEarned = lossCoins;
 
         // Only the mode's frontier level advances: a choice below the saved level is a replay and
         // earns the loss amount even on a win.
@@ -119,25 +119,25 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
         {
             if (GenericVariables.userLevelChoice < GenericVariables.easyModeCurrentLevel)
             {
-                losings = loss;
+                coinsEarned = lossCoins;
             }
             else if (GenericVariables.levelDone)
             {
                 // Winning the frontier level, e.g. level 4 with easyModeCurrentLevel 4, moves it
                 // to 5 and pays 20 coins.
                 GenericVariables.easyModeCurrentLevel++;
-                losings = winre;
+                coinsEarned = winCoins;
                 GenericVariables.currentSelectedLevelNo++;
             }
             else
             {
-                losings = loss;
+                coinsEarned = lossCoins;
             }
 
 
             // Winning level 15 leaves easy progress at 16, past the last level, so later fights of
             // level 15 are replays; only that win moves the player on to mode 1.
-            if (GenericVariables.easyModeCurrentLevel > 15 && losings == winre)
+            if (GenericVariables.easyModeCurrentLevel > 15 && coinsEarned == winCoins)
             {
                 GenericVariables.easyModeCurrentLevel = 16;
                 GenericVariables.currentSelectedMode = 1;
@@ -150,23 +150,23 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
             Debug.Log("user: " + GenericVariables.userLevelChoice);
             if (GenericVariables.userLevelChoice < GenericVariables.mediumCurrentLevel)
             {
-                losings = loss;
+                coinsEarned = lossCoins;
             }
             else if (GenericVariables.levelDone)
             {
                 Debug.Log("Done " + GenericVariables.levelDone);
                 GenericVariables.mediumCurrentLevel++;
-                losings = winre;
+                coinsEarned = winCoins;
                 GenericVariables.currentSelectedLevelNo++;
             }
             else
             {
-                losings = loss;
+                coinsEarned = lossCoins;
             }
 
 
             // Medium likewise stops at 16, and only the win of level 15 moves the player on to mode 2.
-            if (GenericVariables.mediumCurrentLevel > 15 && losings == winre)
+            if (GenericVariables.mediumCurrentLevel > 15 && coinsEarned == winCoins)
             {
                 GenericVariables.mediumCurrentLevel = 16;
                 GenericVariables.currentSelectedMode = 2;
@@ -176,17 +176,17 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
         {
             if (GenericVariables.userLevelChoice < GenericVariables.hardModeCurrentLevel)
             {
-                losings = loss;
+                coinsEarned = lossCoins;
             }
             else if (GenericVariables.levelDone)
             {
                 GenericVariables.hardModeCurrentLevel++;
-                losings = winre;
+                coinsEarned = winCoins;
                 GenericVariables.currentSelectedLevelNo++;
             }
             else
             {
-                losings = loss;
+                coinsEarned = lossCoins;
 
             }
 
@@ -202,9 +202,9 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
 
 
         // Coins are shown and added at once, then everything is saved so the award persists.
-        GenericSingletonClass<UIManager>.Instance.GameOverMenu.UI_Gameobject.GetComponent<GameOverManager>().Score.text = "X " + losings;
+        GenericSingletonClass<UIManager>.Instance.GameOverMenu.UI_Gameobject.GetComponent<GameOverManager>().Score.text = "X " + coinsEarned;
 
-        GenericVariables.totalCoins += losings;
+        GenericVariables.totalCoins += coinsEarned;
         GenericVariables.saveDataToPrefs();
 
     }

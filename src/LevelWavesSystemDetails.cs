@@ -26,11 +26,11 @@ public class LevelWavesSystemDetails : MonoBehaviour {
     {
         // The boss prefab comes from the selected enemy index, so enemy must have an entry at
         // currentSelectedEnemy.
-        GameObject temp_g = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.enemy[GenericVariables.currentSelectedEnemy]) as GameObject;
-        temp_g.transform.position = bossPOS.transform.position;
-        temp_g.SetActive(false);
+        GameObject boss = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.enemy[GenericVariables.currentSelectedEnemy]) as GameObject;
+        boss.transform.position = bossPOS.transform.position;
+        boss.SetActive(false);
         // The boss goes last so it appears after all army waves; EnemyWaves must not be empty.
-        enemyWaveSystem.EnemyWaves[enemyWaveSystem.EnemyWaves.Length - 1].EnemyList.Add(temp_g);
+        enemyWaveSystem.EnemyWaves[enemyWaveSystem.EnemyWaves.Length - 1].EnemyList.Add(boss);
                
     }
     public void addEnemyArmyOnList()
@@ -62,130 +62,130 @@ public class LevelWavesSystemDetails : MonoBehaviour {
     {
         if (level == 1 || level == 2)
         {
-            int i = 0;
+            int wave = 0;
             // enemyArmyPOS needs at least seven positions, and EnemyWaves at least three.
-            for(int w = 0; w < 7; w++)
+            for(int soldierIndex = 0; soldierIndex < 7; soldierIndex++)
             {
-                // Wave index rises at w 3 and 6: soldiers 0 to 2 go to wave 0, 3 to 5 to wave 1,
+                // The wave rises at soldiers 3 and 6: soldiers 0 to 2 go to wave 0, 3 to 5 to wave 1,
                 // and 6 to wave 2.
-                if (w == 3)
+                if (soldierIndex == 3)
                 {
-                    i++;
-                }else if(w==6)
+                    wave++;
+                }else if(soldierIndex==6)
                 {
-                    i++;
+                    wave++;
                 }
             
-                GameObject temp_g = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
-                temp_g.transform.position = enemyArmyPOS[w].transform.position;
-                temp_g.SetActive(false);
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
+                soldier.SetActive(false);
                 // Only the first soldier starts active so a fight is visible at once; the rest
                 // wait for their wave.
-                if (w == 0)
+                if (soldierIndex == 0)
                 {
-                    temp_g.SetActive(true);
+                    soldier.SetActive(true);
                 }
-                enemyWaveSystem.EnemyWaves[i].EnemyList.Add(temp_g);
+                enemyWaveSystem.EnemyWaves[wave].EnemyList.Add(soldier);
             }
         }
         else if (level == 3 || level == 4)
         {
-            int i = 0;
+            int wave = 0;
 
-            for (int w = 0; w < 7; w++)
+            for (int soldierIndex = 0; soldierIndex < 7; soldierIndex++)
             {
-                if (w == 3)
+                if (soldierIndex == 3)
                 {
-                    i++;
+                    wave++;
                 }
-                else if (w == 6)
+                else if (soldierIndex == 6)
                 {
-                    i++;
+                    wave++;
                 }
 
-                GameObject temp_g = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
-                temp_g.transform.position = enemyArmyPOS[w].transform.position;
-                temp_g.SetActive(false);
-                if (w == 0)
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
+                soldier.SetActive(false);
+                if (soldierIndex == 0)
                 {
-                    temp_g.SetActive(true);
+                    soldier.SetActive(true);
                 }
-                enemyWaveSystem.EnemyWaves[i].EnemyList.Add(temp_g);
+                enemyWaveSystem.EnemyWaves[wave].EnemyList.Add(soldier);
             }
         }
         else if (level == 5 || level == 6)
         {
-            int i = 0;
+            int wave = 0;
 
-            for (int w = 0; w < 7; w++)
+            for (int soldierIndex = 0; soldierIndex < 7; soldierIndex++)
             {
-                if (w == 3)
+                if (soldierIndex == 3)
                 {
-                    i++;
+                    wave++;
                 }
-                else if (w == 6)
+                else if (soldierIndex == 6)
                 {
-                    i++;
+                    wave++;
                 }
 
-                GameObject temp_g = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
-                temp_g.transform.position = enemyArmyPOS[w].transform.position;
-                temp_g.SetActive(false);
-                if (w == 0)
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
+                soldier.SetActive(false);
+                if (soldierIndex == 0)
                 {
-                    temp_g.SetActive(true);
+                    soldier.SetActive(true);
                 }
-                enemyWaveSystem.EnemyWaves[i].EnemyList.Add(temp_g);
+                enemyWaveSystem.EnemyWaves[wave].EnemyList.Add(soldier);
             }
         }
         else if (level == 7 || level == 8)
         {
-            int i = 0;
+            int wave = 0;
 
-            for (int w = 0; w < 7; w++)
+            for (int soldierIndex = 0; soldierIndex < 7; soldierIndex++)
             {
-                if (w == 3)
+                if (soldierIndex == 3)
                 {
-                    i++;
+                    wave++;
                 }
-                else if (w == 6)
+                else if (soldierIndex == 6)
                 {
-                    i++;
+                    wave++;
                 }
 
-                GameObject temp_g = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
-                temp_g.transform.position = enemyArmyPOS[w].transform.position;
-                temp_g.SetActive(false);
-                if (w == 0)
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
+                soldier.SetActive(false);
+                if (soldierIndex == 0)
                 {
-                    temp_g.SetActive(true);
+                    soldier.SetActive(true);
                 }
-                enemyWaveSystem.EnemyWaves[i].EnemyList.Add(temp_g);
+                enemyWaveSystem.EnemyWaves[wave].EnemyList.Add(soldier);
             }
         }
         else if (level == 9 || level == 10)
         {
-            int i = 0;
+            int wave = 0;
 
-            for (int w = 0; w < 7; w++)
+            for (int soldierIndex = 0; soldierIndex < 7; soldierIndex++)
             {
-                if (w == 3)
+                if (soldierIndex == 3)
                 {
-                    i++;
+                    wave++;
                 }
-                else if (w == 6)
+                else if (soldierIndex == 6)
                 {
-                    i++;
+                    wave++;
                 }
 
-                GameObject temp_g = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
-                temp_g.transform.position = enemyArmyPOS[w].transform.position;
-                temp_g.SetActive(false);
-                if (w == 0)
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
+                soldier.SetActive(false);
+                if (soldierIndex == 0)
                 {
-                    temp_g.SetActive(true);
+                    soldier.SetActive(true);
                 }
-                enemyWaveSystem.EnemyWaves[i].EnemyList.Add(temp_g);
+                enemyWaveSystem.EnemyWaves[wave].EnemyList.Add(soldier);
             }
         }
     }

@@ -78,15 +78,15 @@ public class PlayerDeadlyCombats : MonoBehaviour
     {
         // Only the first enemy checked decides the result: if it is within 8 units the combo
         // starts, otherwise controls are restored and the loop goes on to the next enemy.
-        foreach (HumanTag go in GameObject.FindObjectsOfType<HumanTag>())
+        foreach (HumanTag enemy in GameObject.FindObjectsOfType<HumanTag>())
 		{
 		    uimanager.DeadCombat1Btn.GetComponent<UnityEngine.UI.Button>().interactable = false;
 			uimanager.CloseMenu ("TouchScreenControls");
-			if(Vector3.Distance(go.transform.position,this.transform.position) < 8)
+			if(Vector3.Distance(enemy.transform.position,this.transform.position) < 8)
 			{
 				if(GetComponent<UnitState>().currentState != UNITSTATE.DEATH)
 				{
-					tempTarget = go.gameObject;
+					tempTarget = enemy.gameObject;
 
 					tempTarget.GetComponent<EnemyAI>().enableAI = false;
 					tempTarget.GetComponent<EnemyAI>().defendChance = 0;
@@ -122,10 +122,10 @@ public class PlayerDeadlyCombats : MonoBehaviour
 	
 	
 	private void makeOtherEnemiesDisable(){
-		foreach (HumanTag go in GameObject.FindObjectsOfType<HumanTag>()) 
+		foreach (HumanTag enemy in GameObject.FindObjectsOfType<HumanTag>()) 
 		{
-			go.GetComponent<EnemyAI>().range  = RANGE.ATTACKRANGE;
-			go.GetComponent<EnemyAI>().enableAI = false;
+			enemy.GetComponent<EnemyAI>().range  = RANGE.ATTACKRANGE;
+			enemy.GetComponent<EnemyAI>().enableAI = false;
 		}
 	}
 
@@ -134,11 +134,11 @@ public class PlayerDeadlyCombats : MonoBehaviour
 		HumanTag[] enemyList =	GameObject.FindObjectsOfType<HumanTag>();
 		uimanager.ShowMenuAfterCombats ("TouchScreenControls");
 
-        foreach (HumanTag go in enemyList)
+        foreach (HumanTag enemy in enemyList)
 		{
-			go.GetComponent<EnemyAI>().enemyState = UNITSTATE.STANDUP;
-			go.GetComponent<EnemyAI>().animator.SetAnimatorTrigger("StandUp");
-			go.GetComponent<EnemyAI>().enableAI = true;
+			enemy.GetComponent<EnemyAI>().enemyState = UNITSTATE.STANDUP;
+			enemy.GetComponent<EnemyAI>().animator.SetAnimatorTrigger("StandUp");
+			enemy.GetComponent<EnemyAI>().enableAI = true;
 		}
 		CapsuleLeft.SetActive(false);
 		CapsuleRight.SetActive(false);
@@ -193,8 +193,8 @@ public class PlayerDeadlyCombats : MonoBehaviour
 			// x axis.
 			if(Vector3.Distance(tempTarget.transform.position,this.transform.position)>= MinDist)
 			{
-				Vector3 tempVar = this.transform.position - tempTarget.transform.position;
-				rb.MovePosition (this.transform.position + -tempVar.normalized * MoveSpeed * Time.deltaTime);
+				Vector3 fromTarget = this.transform.position - tempTarget.transform.position;
+				rb.MovePosition (this.transform.position + -fromTarget.normalized * MoveSpeed * Time.deltaTime);
 				if(transform.position.x > tempTarget.transform.position.x)
 				{
 					playercombat.TurnToDir(DIRECTION.Right);
