@@ -137,9 +137,9 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
 
             // Winning level 15 leaves easy progress at 16, past the last level, so later fights of
             // level 15 are replays; only that win moves the player on to mode 1.
-            if (GenericVariables.easyModeCurrentLevel > 15 && coinsEarned == winCoins)
+            if (GenericVariables.easyModeCurrentLevel > GenericVariables.levelsCount && coinsEarned == winCoins)
             {
-                GenericVariables.easyModeCurrentLevel = 16;
+                GenericVariables.easyModeCurrentLevel = GenericVariables.levelsCount + 1;
                 GenericVariables.currentSelectedMode = 1;
             }
         }
@@ -166,9 +166,9 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
 
 
             // Medium likewise stops at 16, and only the win of level 15 moves the player on to mode 2.
-            if (GenericVariables.mediumCurrentLevel > 15 && coinsEarned == winCoins)
+            if (GenericVariables.mediumCurrentLevel > GenericVariables.levelsCount && coinsEarned == winCoins)
             {
-                GenericVariables.mediumCurrentLevel = 16;
+                GenericVariables.mediumCurrentLevel = GenericVariables.levelsCount + 1;
                 GenericVariables.currentSelectedMode = 2;
             }
         }
@@ -192,10 +192,10 @@ public class GameLevelsManager : GenericSingletonClass<GameLevelsManager> {
 
 
             // Hard progress also stops at 16; mode stays 2 here.
-            if (GenericVariables.hardModeCurrentLevel > 15)
+            if (GenericVariables.hardModeCurrentLevel > GenericVariables.levelsCount)
             {
 
-                GenericVariables.hardModeCurrentLevel = 16;
+                GenericVariables.hardModeCurrentLevel = GenericVariables.levelsCount + 1;
                 GenericVariables.currentSelectedMode = 2;
             }
         }

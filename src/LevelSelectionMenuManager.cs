@@ -76,7 +76,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
             if (levelno <= GenericVariables.mediumCurrentLevel)
             {
                 GenericVariables.userLevelChoice = levelno;
-                GenericVariables.userLevelChoiceCount = levelno+15;
+                GenericVariables.userLevelChoiceCount = levelno+GenericVariables.levelsCount;
 
                 GenericSingletonClass<UIManager>.Instance.VersusSelectionMenu.UI_Gameobject.SetActive(true);   //reached the last character selection menu
                 GenericSingletonClass<UIManager>.Instance.LevelSelectionMenu.UI_Gameobject.SetActive(false);
@@ -88,7 +88,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
             if (levelno <= GenericVariables.hardModeCurrentLevel)
             {
                 GenericVariables.userLevelChoice = levelno;
-                GenericVariables.userLevelChoiceCount = levelno+15+15;
+                GenericVariables.userLevelChoiceCount = levelno+2*GenericVariables.levelsCount;
 
                 GenericSingletonClass<UIManager>.Instance.VersusSelectionMenu.UI_Gameobject.SetActive(true);   //reached the last character selection menu
                 GenericSingletonClass<UIManager>.Instance.LevelSelectionMenu.UI_Gameobject.SetActive(false);
@@ -101,7 +101,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
             if (levelno <= GenericVariables.hellModeCurrentLevel)
             {
                 GenericVariables.userLevelChoice = levelno;
-                GenericVariables.userLevelChoiceCount = levelno+15+15+15;
+                GenericVariables.userLevelChoiceCount = levelno+3*GenericVariables.levelsCount;
                 GenericSingletonClass<UIManager>.Instance.VersusSelectionMenu.UI_Gameobject.SetActive(true);   //reached the last character selection menu
                 GenericSingletonClass<UIManager>.Instance.LevelSelectionMenu.UI_Gameobject.SetActive(false);
             }
@@ -123,7 +123,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
     {
         // Resets all fifteen buttons to the locked look so that no unlocked or selected state from
         // a previous mode stays behind.
-        for (int i = 0; i < 15; i++)
+        for (int i = 0; i < GenericVariables.levelsCount; i++)
         {
             level[i].GetComponent<LevelStatusOnMenus>().baseImg.sprite = locked;
             level[i].GetComponent<LevelStatusOnMenus>().lockIMG.gameObject.SetActive(true);
@@ -148,7 +148,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
         if (GenericVariables.currentSelectedMode == 0)
         {
             //freeing the ones given
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < GenericVariables.levelsCount; i++)
             {
                 level[i].GetComponentInChildren<Text>().text = (i + 1) + "";
                 level[i].GetComponent<LevelStatusOnMenus>().levelNo = i + 1;
@@ -174,15 +174,15 @@ public class LevelSelectionMenuManager : MonoBehaviour {
         //======================= MEDIUM =========================
         else if (GenericVariables.currentSelectedMode == 1)
         {
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < GenericVariables.levelsCount; i++)
             {
                 Debug.Log("Coming: " + GenericVariables.mediumCurrentLevel);
 
 
                 // Medium shows labels 16 to 30, while the number passed to OnClickLevelBTN is
                 // still 1 to 15.
-                level[i].GetComponentInChildren<Text>().text = (15 + (i + 1)) + "";
-                level[i].GetComponent<LevelStatusOnMenus>().levelNo = (15 + (i + 1));
+                level[i].GetComponentInChildren<Text>().text = (GenericVariables.levelsCount + (i + 1)) + "";
+                level[i].GetComponent<LevelStatusOnMenus>().levelNo = (GenericVariables.levelsCount + (i + 1));
 
                 if (i < GenericVariables.mediumCurrentLevel)
                 {
@@ -200,7 +200,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
         //======================= HARD =========================
         else if (GenericVariables.currentSelectedMode == 2)
         {
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < GenericVariables.levelsCount; i++)
             {
                 // Hard shows labels 31 to 45 and stores them as levelNo.
                 level[i].GetComponentInChildren<Text>().text = (30+(i + 1)) + "";
@@ -221,7 +221,7 @@ public class LevelSelectionMenuManager : MonoBehaviour {
         //======================= HELL =========================
         else if (GenericVariables.currentSelectedMode == 3)
         {
-            for (int i = 0; i < 15; i++)
+            for (int i = 0; i < GenericVariables.levelsCount; i++)
             {
                 // Hell shows labels 1 to 15 but stores levelNo as 46 to 60.
                 level[i].GetComponentInChildren<Text>().text = (i+1) + "";

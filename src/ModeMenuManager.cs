@@ -34,12 +34,12 @@ public class ModeMenuManager : MonoBehaviour {
 
         // Reaching level 15 in easy opens medium, and reaching it in medium opens hard; hell is
         // never unlocked here.
-        if (GenericVariables.easyModeCurrentLevel >= 15)
+        if (GenericVariables.easyModeCurrentLevel >= GenericVariables.levelsCount)
         {
             GenericVariables.mediumModeLocked=false;
             UpdateStatus(1);
         }
-        if (GenericVariables.mediumCurrentLevel >= 15)
+        if (GenericVariables.mediumCurrentLevel >= GenericVariables.levelsCount)
         {
             GenericVariables.hardModeLocked= false;
             UpdateStatus(2);

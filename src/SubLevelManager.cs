@@ -55,7 +55,7 @@ public class SubLevelManager : MonoBehaviour
             // Section index is (count − 1) % 15 % localPatchLevels, so with the default 8 it runs
             // 0–7. Example: count 20 gives 19 % 15 = 4, then 4 % 8 = 4, which is section 4 with
             // patch 1.
-            int a = (GenericVariables.userLevelChoiceCount - 1) % 15 % localPatchLevels;
+            int a = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
             levels1[a].gameObject.SetActive(true);
             // Sections 0–2 share patch 0, 3–4 use patch 1 and 5–7 use patch 2. An index of 8 or
             // more can only occur if localPatchLevels is raised, and it turns on no patch.
@@ -77,7 +77,7 @@ public class SubLevelManager : MonoBehaviour
             mode2();
             level2.SetActive(true);
             level1.SetActive(false);
-            int b = (GenericVariables.userLevelChoiceCount - 1) % 15 % localPatchLevels;
+            int b = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
             levels2[b].gameObject.SetActive(true);
             if (b >= 0 && b <= 2)
             {
@@ -97,7 +97,7 @@ public class SubLevelManager : MonoBehaviour
             level1.SetActive(true);
             level2.SetActive(false);
             mode3();
-            int c = (GenericVariables.userLevelChoiceCount - 1) % 15 % localPatchLevels;
+            int c = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
             levels1[c].gameObject.SetActive(true);
             if (c >= 0 && c <= 2)
             {
@@ -117,7 +117,7 @@ public class SubLevelManager : MonoBehaviour
             level2.SetActive(true);
             level1.SetActive(false);
             mode2();
-            int d = (GenericVariables.userLevelChoiceCount - 1) % 15 % localPatchLevels;
+            int d = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
             levels2[d].gameObject.SetActive(true);
             if (d >= 0 && d <= 2)
             {
@@ -137,7 +137,7 @@ public class SubLevelManager : MonoBehaviour
             level1.SetActive(true);
             level2.SetActive(false);
             mode1();
-            int e = (GenericVariables.userLevelChoiceCount - 1) % 15 % localPatchLevels;
+            int e = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
             levels1[e].gameObject.SetActive(true);
             if (e >= 0 && e <= 2)
             {
@@ -161,7 +161,7 @@ public class SubLevelManager : MonoBehaviour
     public void mode1()
     {
 
-        int a = (GenericVariables.userLevelChoiceCount - 1) % 15 % localPatchLevels;
+        int a = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
         //Instantiate char
         players[GenericVariables.currentSelectedPlayerIndex].SetActive(true);
         players[GenericVariables.currentSelectedPlayerIndex].transform.position = playerSpawningPoints[a].transform.position;
@@ -187,7 +187,7 @@ public class SubLevelManager : MonoBehaviour
     }
     public void mode2()
     {
-        int a = (GenericVariables.userLevelChoiceCount - 1) % 15 % localPatchLevels;
+        int a = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
         //Instantiate char
         players[GenericVariables.currentSelectedPlayerIndex].SetActive(true);
         players[GenericVariables.currentSelectedPlayerIndex].transform.position = playerSpawningPoints[a].transform.position;
@@ -208,7 +208,7 @@ public class SubLevelManager : MonoBehaviour
     }
     public void mode3()
     {
-        int a = (GenericVariables.userLevelChoiceCount - 1) % 15 % localPatchLevels;
+        int a = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
         //Instantiate char
         players[GenericVariables.currentSelectedPlayerIndex].SetActive(true);
         players[GenericVariables.currentSelectedPlayerIndex].transform.position = playerSpawningPoints[a].transform.position;

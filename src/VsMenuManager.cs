@@ -27,7 +27,7 @@ public class VsMenuManager : MonoBehaviour {
 
         // Opponents cycle through the first 12 enemies by level count, e.g. a count of 14 gives
         // enemy 2.
-        GenericVariables.currentSelectedEnemy = (GenericVariables.userLevelChoiceCount % 12);
+        GenericVariables.currentSelectedEnemy = (GenericVariables.userLevelChoiceCount % GenericVariables.playersCount);
 
         // If that opponent is the same fighter as the player, the last enemy in the array is used
         // instead (the one before it when the player is the last), so the player never faces itself.
@@ -40,7 +40,7 @@ public class VsMenuManager : MonoBehaviour {
         {
             // The same value is computed again here, so this branch does not rely on the
             // assignment above.
-            GenericVariables.currentSelectedEnemy = (GenericVariables.userLevelChoiceCount % 12);
+            GenericVariables.currentSelectedEnemy = (GenericVariables.userLevelChoiceCount % GenericVariables.playersCount);
             enemies[GenericVariables.currentSelectedEnemy].SetActive(true);
         }
 
