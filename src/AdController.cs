@@ -156,7 +156,7 @@ public class AdController : MonoBehaviour {
 			GameObject.FindGameObjectWithTag ("UI").GetComponent<UnityAdListener> ().ShowRewardedVideoAd ();
 			break;
 		case 11:
-			Instantiate(Resources.Load("CrossPromoPrefab/FeatureGameBannerCanvas") as GameObject);
+			Instantiate(Resources.Load("CrossPromoPrefab/FeatureGameBannerCanvas"));
 			Debug.Log (" hello tester "); break;
 		case 20:
 			// Code 20 acts only for rewarded requests; it clears both flags, which ends the

@@ -229,7 +229,6 @@ public class CrossPromoAdsLoader : MonoBehaviour
     IEnumerator LoadImageIcon(int index)
     {
         Texture2D web_texture;
-        web_texture = new Texture2D(0, 0);
         var www = new WWW(promoObjects[index].iconurl);
         yield return www;
         web_texture = www.texture;
@@ -248,7 +247,6 @@ public class CrossPromoAdsLoader : MonoBehaviour
     IEnumerator LoadImageFullAd(int index)
     {
         Texture2D web_texture;
-        web_texture = new Texture2D(0, 0);
         var www = new WWW(featureImageObjects[index].iconurl);
 
         yield return www;

@@ -33,7 +33,7 @@ public class CrossPromoBackFromAppication : GenericSingletonClass<CrossPromoBack
         var content1 = new Dictionary<string, object>
 
             {
-                { "Nobutton",(int)(1) }
+                { "Nobutton",1 }
             };
 
         Analytics.CustomEvent("MoreGameButtonNO", content1);
@@ -44,7 +44,7 @@ public class CrossPromoBackFromAppication : GenericSingletonClass<CrossPromoBack
         var content1 = new Dictionary<string, object>
 
             {
-                { "morebutton",(int)(2) }
+                { "morebutton",2 }
             };
 
         Analytics.CustomEvent("MoreGameButtonMore", content1);
@@ -67,7 +67,7 @@ public class CrossPromoBackFromAppication : GenericSingletonClass<CrossPromoBack
         var content1 = new Dictionary<string, object>
 
             {
-                { "yesbutton",(int)(3) }
+                { "yesbutton",3 }
             };
 
         Analytics.CustomEvent("MoreGameButtonYes", content1);

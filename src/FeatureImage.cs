@@ -71,7 +71,6 @@ public class FeatureImage : MonoBehaviour
         }
 
         Time.timeScale = 0;
-        Time.timeScale = 0;
 
     }
 

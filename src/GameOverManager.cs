@@ -18,7 +18,7 @@ public class GameOverManager : MonoBehaviour {
     {
         
        GameObject.Find("Music").GetComponent<AudioSource>().enabled=false;
-        FindObjectOfType<AudioPlayer>().GetComponent<AudioPlayer>().playSFX("BELL");
+        FindObjectOfType<AudioPlayer>().playSFX("BELL");
         GenericSingletonClass<UIManager>.Instance.TouchControls.SetActive(false);
 		GenericSingletonClass<UIManager>.Instance.hud.SetActive (false);
 		// Starts at zero scale so the two-second iTween grows the panel to full size.
@@ -59,7 +59,7 @@ public class GameOverManager : MonoBehaviour {
 	/// Restarts the music and shows a rewarded ad.
 	/// </summary>
 	void waitAndAd(){
-		FindObjectOfType<AudioPlayer>().GetComponent<AudioPlayer>().playMusic("Music");
+		FindObjectOfType<AudioPlayer>().playMusic("Music");
 		MainMenuManager.Instance.ShowRewardAd ();
 	}
 	

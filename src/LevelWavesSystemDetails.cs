@@ -26,7 +26,7 @@ public class LevelWavesSystemDetails : MonoBehaviour {
     {
         // The boss prefab comes from the selected enemy index, so enemy must have an entry at
         // currentSelectedEnemy.
-        GameObject boss = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.enemy[GenericVariables.currentSelectedEnemy]) as GameObject;
+        GameObject boss = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.enemy[GenericVariables.currentSelectedEnemy]);
         boss.transform.position = bossPOS.transform.position;
         boss.SetActive(false);
         // The boss goes last so it appears after all army waves; EnemyWaves must not be empty.
@@ -76,7 +76,7 @@ public class LevelWavesSystemDetails : MonoBehaviour {
                     wave++;
                 }
             
-                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]);
                 soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
                 soldier.SetActive(false);
                 // Only the first soldier starts active so a fight is visible at once; the rest
@@ -103,7 +103,7 @@ public class LevelWavesSystemDetails : MonoBehaviour {
                     wave++;
                 }
 
-                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]);
                 soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
                 soldier.SetActive(false);
                 if (soldierIndex == 0)
@@ -128,7 +128,7 @@ public class LevelWavesSystemDetails : MonoBehaviour {
                     wave++;
                 }
 
-                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]);
                 soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
                 soldier.SetActive(false);
                 if (soldierIndex == 0)
@@ -153,7 +153,7 @@ public class LevelWavesSystemDetails : MonoBehaviour {
                     wave++;
                 }
 
-                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]);
                 soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
                 soldier.SetActive(false);
                 if (soldierIndex == 0)
@@ -178,7 +178,7 @@ public class LevelWavesSystemDetails : MonoBehaviour {
                     wave++;
                 }
 
-                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]) as GameObject;
+                GameObject soldier = Instantiate(GenericSingletonClass<GameLevelsManager>.Instance.Enemyarmy[GenericVariables.currentSelectedEnemy]);
                 soldier.transform.position = enemyArmyPOS[soldierIndex].transform.position;
                 soldier.SetActive(false);
                 if (soldierIndex == 0)

@@ -10,11 +10,9 @@ public class LoadingScreen : MonoBehaviour
 
     void OnEnable()
     {
-        IEnumerator coroutine;
         // With a time of 0 the countdown flag is cleared at once; the animation coroutine runs
         // about 6 seconds on its own.
-        coroutine = CountDown(0);
-        StartCoroutine(coroutine);
+        StartCoroutine(CountDown(0));
     }
     IEnumerator CountDown(float time)
     {
@@ -31,7 +29,6 @@ public class LoadingScreen : MonoBehaviour
     }
     IEnumerator CountDownAnimation(float time)
     {
-        float count_time = time;
         float x = 0;
         while (x < (6))
         {

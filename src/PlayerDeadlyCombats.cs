@@ -179,7 +179,7 @@ public class PlayerDeadlyCombats : MonoBehaviour
 	        animator = GetComponentInChildren<UnitAnimator>();
 	    }
 	    rb = GetComponent<Rigidbody>();
-		uimanager= GenericSingletonClass <UIManager>.Instance.GetComponent<UIManager>();
+		uimanager= GenericSingletonClass <UIManager>.Instance;
 		playermovement = GetComponent<PlayerMovement>();
 		playercombat = GetComponent<PlayerCombat>();
 	}

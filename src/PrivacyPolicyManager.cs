@@ -48,7 +48,7 @@ public class PrivacyPolicyManager : MonoBehaviour
         var content1 = new Dictionary<string, object>
 
             {
-                { "okButtonClickedprivacypolicy",(int)(2) }
+                { "okButtonClickedprivacypolicy",2 }
             };
 
         Analytics.CustomEvent("OkButtonClickedPrivacyPolicy", content1);
@@ -69,7 +69,7 @@ public class PrivacyPolicyManager : MonoBehaviour
         var content1 = new Dictionary<string, object>
 
             {
-                { "noButtonClickedprivacypolicy",(int)(1) }
+                { "noButtonClickedprivacypolicy",1 }
             };
 
         Analytics.CustomEvent("NoButtonClickedPrivacyPolicy", content1);
@@ -89,7 +89,7 @@ public class PrivacyPolicyManager : MonoBehaviour
         var content1 = new Dictionary<string, object>
 
             {
-                { "privacypolicyClickedprivacypolicy",(int)(3) }
+                { "privacypolicyClickedprivacypolicy",3 }
             };
 
         Analytics.CustomEvent("PrivacyPolicyButtonClicked", content1);

@@ -23,7 +23,7 @@ public class TESTING : MonoBehaviour
     }
     public void onclickADMAIN()
     {
-        Instantiate(Resources.Load("CrossPromoPrefab/FeatureGameBannerCanvas") as GameObject);
+        Instantiate(Resources.Load("CrossPromoPrefab/FeatureGameBannerCanvas"));
     }
 
     public void onclickBackAd()
