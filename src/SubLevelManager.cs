@@ -55,19 +55,19 @@ public class SubLevelManager : MonoBehaviour
             // Section index is (count − 1) % 15 % localPatchLevels, so with the default 8 it runs
             // 0–7. Example: count 20 gives 19 % 15 = 4, then 4 % 8 = 4, which is section 4 with
             // patch 1.
-            int a = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
-            levels1[a].gameObject.SetActive(true);
+            int section = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
+            levels1[section].gameObject.SetActive(true);
             // Sections 0–2 share patch 0, 3–4 use patch 1 and 5–7 use patch 2. An index of 8 or
             // more can only occur if localPatchLevels is raised, and it turns on no patch.
-            if (a >= 0 && a <= 2)
+            if (section >= 0 && section <= 2)
             {
                 patches1[0].SetActive(true);
             }
-            else if (a >= 3 && a <= 4)
+            else if (section >= 3 && section <= 4)
             {
                 patches1[1].SetActive(true);
             }
-            else if (a >= 5 && a <= 7)
+            else if (section >= 5 && section <= 7)
             {
                 patches1[2].SetActive(true);
             }
@@ -77,17 +77,17 @@ public class SubLevelManager : MonoBehaviour
             mode2();
             level2.SetActive(true);
             level1.SetActive(false);
-            int b = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
-            levels2[b].gameObject.SetActive(true);
-            if (b >= 0 && b <= 2)
+            int section = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
+            levels2[section].gameObject.SetActive(true);
+            if (section >= 0 && section <= 2)
             {
                 patches2[0].SetActive(true);
             }
-            else if (b >= 3 && b <= 4)
+            else if (section >= 3 && section <= 4)
             {
                 patches2[1].SetActive(true);
             }
-            else if (b >= 5 && b <= 7)
+            else if (section >= 5 && section <= 7)
             {
                 patches2[2].SetActive(true);
             }
@@ -97,17 +97,17 @@ public class SubLevelManager : MonoBehaviour
             level1.SetActive(true);
             level2.SetActive(false);
             mode3();
-            int c = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
-            levels1[c].gameObject.SetActive(true);
-            if (c >= 0 && c <= 2)
+            int section = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
+            levels1[section].gameObject.SetActive(true);
+            if (section >= 0 && section <= 2)
             {
                 patches1[0].SetActive(true);
             }
-            else if (c >= 3 && c <= 4)
+            else if (section >= 3 && section <= 4)
             {
                 patches1[1].SetActive(true);
             }
-            else if (c >= 5 && c <= 7)
+            else if (section >= 5 && section <= 7)
             {
                 patches1[2].SetActive(true);
             }
@@ -117,17 +117,17 @@ public class SubLevelManager : MonoBehaviour
             level2.SetActive(true);
             level1.SetActive(false);
             mode2();
-            int d = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
-            levels2[d].gameObject.SetActive(true);
-            if (d >= 0 && d <= 2)
+            int section = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
+            levels2[section].gameObject.SetActive(true);
+            if (section >= 0 && section <= 2)
             {
                 patches2[0].SetActive(true);
             }
-            else if (d >= 3 && d <= 4)
+            else if (section >= 3 && section <= 4)
             {
                 patches2[1].SetActive(true);
             }
-            else if (d >= 5 && d <= 7)
+            else if (section >= 5 && section <= 7)
             {
                 patches2[2].SetActive(true);
             }
@@ -137,17 +137,17 @@ public class SubLevelManager : MonoBehaviour
             level1.SetActive(true);
             level2.SetActive(false);
             mode1();
-            int e = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
-            levels1[e].gameObject.SetActive(true);
-            if (e >= 0 && e <= 2)
+            int section = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
+            levels1[section].gameObject.SetActive(true);
+            if (section >= 0 && section <= 2)
             {
                 patches1[0].SetActive(true);
             }
-            else if (e >= 3 && e <= 4)
+            else if (section >= 3 && section <= 4)
             {
                 patches1[1].SetActive(true);
             }
-            else if (e >= 5 && e <= 7)
+            else if (section >= 5 && section <= 7)
             {
                 patches1[2].SetActive(true);
             }
@@ -161,71 +161,71 @@ public class SubLevelManager : MonoBehaviour
     public void mode1()
     {
 
-        int a = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
+        int section = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
         //Instantiate char
         players[GenericVariables.currentSelectedPlayerIndex].SetActive(true);
-        players[GenericVariables.currentSelectedPlayerIndex].transform.position = playerSpawningPoints[a].transform.position;
+        players[GenericVariables.currentSelectedPlayerIndex].transform.position = playerSpawningPoints[section].transform.position;
 
         //camera
         camera.SetActive(true);
         // Child 0 of the section's camera point gives the right limit and child 1 gives the left,
         // so that child order must be kept in the scene.
-        camera.GetComponent<CameraFollow>().MaxRight = cameraPoints[a].transform.GetChild(0).transform.position.x;
-        camera.GetComponent<CameraFollow>().MinLeft = cameraPoints[a].transform.GetChild(1).transform.position.x;
+        camera.GetComponent<CameraFollow>().MaxRight = cameraPoints[section].transform.GetChild(0).transform.position.x;
+        camera.GetComponent<CameraFollow>().MinLeft = cameraPoints[section].transform.GetChild(1).transform.position.x;
 
 
         //enemy
         enemies[GenericVariables.currentSelectedEnemy].SetActive(true);
-        enemies[GenericVariables.currentSelectedEnemy].transform.position = playerSpawningPoints[a].transform.position + new Vector3(-5, 0, 0);
+        enemies[GenericVariables.currentSelectedEnemy].transform.position = playerSpawningPoints[section].transform.position + new Vector3(-5, 0, 0);
 
         //Display
-        displayercharacters[a].gameObject.SetActive(true);
+        displayercharacters[section].gameObject.SetActive(true);
         // This reads the fighter's position set above, so it must run after that move. It lands on
         // spawn + (−5, 0, 0), the same spot as the opponent.
-        displayercharacters[a].transform.position = players[GenericVariables.currentSelectedPlayerIndex].transform.position + new Vector3(-5, 0, 0);
+        displayercharacters[section].transform.position = players[GenericVariables.currentSelectedPlayerIndex].transform.position + new Vector3(-5, 0, 0);
 
     }
     public void mode2()
     {
-        int a = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
+        int section = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
         //Instantiate char
         players[GenericVariables.currentSelectedPlayerIndex].SetActive(true);
-        players[GenericVariables.currentSelectedPlayerIndex].transform.position = playerSpawningPoints[a].transform.position;
+        players[GenericVariables.currentSelectedPlayerIndex].transform.position = playerSpawningPoints[section].transform.position;
 
         //camera
         camera.SetActive(true);
-        camera.GetComponent<CameraFollow>().MaxRight = cameraPoints[a].transform.GetChild(0).transform.position.x;
-        camera.GetComponent<CameraFollow>().MinLeft = cameraPoints[a].transform.GetChild(1).transform.position.x;
+        camera.GetComponent<CameraFollow>().MaxRight = cameraPoints[section].transform.GetChild(0).transform.position.x;
+        camera.GetComponent<CameraFollow>().MinLeft = cameraPoints[section].transform.GetChild(1).transform.position.x;
 
 
         //enemy
         enemies[GenericVariables.currentSelectedEnemy].SetActive(true);
-        enemies[GenericVariables.currentSelectedEnemy].transform.position = playerSpawningPoints[a].transform.position + new Vector3(-5, 0, 0);
+        enemies[GenericVariables.currentSelectedEnemy].transform.position = playerSpawningPoints[section].transform.position + new Vector3(-5, 0, 0);
 
         //Display
-        displayercharacters[a].gameObject.SetActive(true);
-        displayercharacters[a].transform.position = players[GenericVariables.currentSelectedPlayerIndex].transform.position + new Vector3(-5, 0, 0);
+        displayercharacters[section].gameObject.SetActive(true);
+        displayercharacters[section].transform.position = players[GenericVariables.currentSelectedPlayerIndex].transform.position + new Vector3(-5, 0, 0);
     }
     public void mode3()
     {
-        int a = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
+        int section = (GenericVariables.userLevelChoiceCount - 1) % GenericVariables.levelsCount % localPatchLevels;
         //Instantiate char
         players[GenericVariables.currentSelectedPlayerIndex].SetActive(true);
-        players[GenericVariables.currentSelectedPlayerIndex].transform.position = playerSpawningPoints[a].transform.position;
+        players[GenericVariables.currentSelectedPlayerIndex].transform.position = playerSpawningPoints[section].transform.position;
 
         //camera
         camera.SetActive(true);
-        camera.GetComponent<CameraFollow>().MaxRight = cameraPoints[a].transform.GetChild(0).transform.position.x;
-        camera.GetComponent<CameraFollow>().MinLeft = cameraPoints[a].transform.GetChild(1).transform.position.x;
+        camera.GetComponent<CameraFollow>().MaxRight = cameraPoints[section].transform.GetChild(0).transform.position.x;
+        camera.GetComponent<CameraFollow>().MinLeft = cameraPoints[section].transform.GetChild(1).transform.position.x;
 
 
         //enemy
         enemies[GenericVariables.currentSelectedEnemy].SetActive(true);
-        enemies[GenericVariables.currentSelectedEnemy].transform.position = playerSpawningPoints[a].transform.position + new Vector3(-5, 0, 0);
+        enemies[GenericVariables.currentSelectedEnemy].transform.position = playerSpawningPoints[section].transform.position + new Vector3(-5, 0, 0);
 
         //Display
-        displayercharacters[a].gameObject.SetActive(true);
-        displayercharacters[a].transform.position = players[GenericVariables.currentSelectedPlayerIndex].transform.position + new Vector3(-5, 0, 0);
+        displayercharacters[section].gameObject.SetActive(true);
+        displayercharacters[section].transform.position = players[GenericVariables.currentSelectedPlayerIndex].transform.position + new Vector3(-5, 0, 0);
     }
    
 
