@@ -135,17 +135,17 @@ public class AdloadPlistData:MonoBehaviour {
 		AdConstants.shouldBannerShowInMatch = int.Parse(values [5].InnerText);
 	}
 
-	private void AssignAdsPriority(XmlNodeList levelcontent) {
-		AdConstants.onBecomeActiveValues = levelcontent [1].InnerText;
-		AdConstants.onGameoverValues = levelcontent [3].InnerText;
-		AdConstants.onHalfSummaryMenuValues = levelcontent [5].InnerText;
-		AdConstants.onMainMenuValues = levelcontent [7].InnerText;
-		AdConstants.onPauseValues = levelcontent [9].InnerText;
-		AdConstants.onPlayingValues = levelcontent [11].InnerText;
-		AdConstants.onRewardedValues = levelcontent [13].InnerText;
+	private void AssignAdsPriority(XmlNodeList values) {
+		AdConstants.onBecomeActiveValues = values [1].InnerText;
+		AdConstants.onGameoverValues = values [3].InnerText;
+		AdConstants.onHalfSummaryMenuValues = values [5].InnerText;
+		AdConstants.onMainMenuValues = values [7].InnerText;
+		AdConstants.onPauseValues = values [9].InnerText;
+		AdConstants.onPlayingValues = values [11].InnerText;
+		AdConstants.onRewardedValues = values [13].InnerText;
 		// Index 15 is the eighth value; it must be an integer, or int.Parse throws and the rest of
 		// the loading stops.
-		AdConstants.moreGamesPreferenceItem = int.Parse(levelcontent [15].InnerText);
+		AdConstants.moreGamesPreferenceItem = int.Parse(values [15].InnerText);
 	}
 
 	private void AssignAdsKeys(XmlNodeList values) {
